@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DictionaryIndexText : MonoBehaviour
+{
+    void Update()
+    {
+        // Looks up the scroll view twice every frame; pageIndex is negated after subtracting 1 to
+        // give the page number.
+        int num = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().pageIndex-1;
+        num *= -1;
+
+        int num2 = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().sizehikaku+1;
+
+        this.GetComponent<Text>().text = num.ToString() + " / "+ num2.ToString();
+    }
+
+    
+}

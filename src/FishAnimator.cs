@@ -22,7 +22,7 @@ public class FishAnimator : MonoBehaviour
     public void AnimatorUpdate(GameObject gameObject, FishData.FishId fishId)
     {
         // お魚の種類別の獲得数
-        if (fishId == FishData.FishId.FISH_BASIC)
+        if (fishId == FishData.FishId.FISH_BLUE)
         {
             fishCount = 1;
         }

@@ -477,7 +477,7 @@ public class MainNekoFactory : MonoBehaviour {
                     nekoAnimatorCs.AnimatorUpdate(gameObject, nekoData);
                     gameObject.transform.parent = pool.transform;
                     gameObject.transform.localScale = new Vector3(45, 45, 45);
-                    gameObject.transform.localPosition = new Vector3(gameObject.transform.localRotation.x, gameObject.transform.localRotation.y, 0);
+                    gameObject.transform.localPosition = new Vector3(posX, posY, 0);
                 }
                 parkRareNekolist.RemoveAt(0);
             }

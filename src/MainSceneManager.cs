@@ -88,7 +88,7 @@ public class MainSceneManager : MonoBehaviour
             BgImage.GetComponent<Image>().sprite = bg_sprite[0];
             dokan.GetComponent<SpriteRenderer>().sprite = donkan_sprite[0];
         }
-        if (GameManager.instance.ApplicationData.loginTimeZone == ApplicationData.LOGINTIME.AFTERNOON)
+        if (GameManager.instance.ApplicationData.loginTimeZone == ApplicationData.LOGINTIME.MORNING)
         {
             BgImage.GetComponent<Image>().sprite = bg_sprite[1];
             dokan.GetComponent<SpriteRenderer>().sprite = donkan_sprite[1];
@@ -178,7 +178,7 @@ public class MainSceneManager : MonoBehaviour
             factory.MainNekoChange(PlayerNeko, playernekoData, PlayerNekodat.nekoId);
             // At the first tutorial stage, tutorial objects stay hidden until NextButtomActive
             // turns them on.
-            if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_00)
+            if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_1)
             {
                 TutorialManager.instance.ObjActiveOff();
             }
@@ -207,7 +207,7 @@ public class MainSceneManager : MonoBehaviour
             // Tutorial text waits for the fade and any open panel to finish.
             if (FadeManager.instance.IsFade == false && this.PanelMaker.CheckPanel() == false)
             {
-                if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_00)
+                if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_1)
                 {
                     TutorialTextManager.instance.AppearanceText((int)TutorialTextManager.instance.nowTextNum);
                     // The next button appears 3 seconds later; this runs every frame while the

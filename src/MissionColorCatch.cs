@@ -66,7 +66,7 @@ public class MissionColorCatch : MonoBehaviour
                 for (int j = 0; j < Neko.nekoColor.Length; j++)
                 {
                     // A cat with the target colour listed more than once adds one for each match.
-                    if (Neko.nekoColor[j] == nekoColor)
+                    if ((int)Neko.nekoColor[j] == (int)nekoColor)
                     {
                         CatCatchNum++;
                     }

@@ -95,7 +95,7 @@ public class NekoBoxCollider : MonoBehaviour
                 }
 
                 //くじで出たねこなら
-                if (nekoDataCS.nekoAppearance == NekoData.NekoAppearance.NEKOAPPEARANCE_GATYA)
+                if (nekoDataCS.nekoAppearance == Neko_enum.APPEARANCE.APPEARANCE_GATYA)
                 {
                     inGameManagerCs.GatyaNeko++;
                 }

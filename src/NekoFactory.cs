@@ -358,7 +358,7 @@ public class NekoFactory : MonoBehaviour
             // NekoDataManager.NekoDataObj.
             if (startOk >= apprearance.nekoApprearanceEmergenceStart.Length)
             {
-                if (data.nekoRarity == (NekoData. NekoRarity.NEKO_RARITY_NORMAL))
+                if (data.nekoRarity == (NekoData. NekoRarity.NEKO_NORMAL))
                 {
                     // 通常
                     normalNekoDat.Add(data.nekoId, data);

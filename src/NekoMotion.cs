@@ -745,7 +745,7 @@ public class NekoMotion : MonoBehaviour
                     InGameManager.instance.releaseNekoNum++;
 
                     //ガチャネコの数を減らす
-                    if (fstNekoData.nekoAppearance == NekoData.NekoAppearance.NEKOAPPEARANCE_GOLD)
+                    if (fstNekoData.nekoAppearance == Neko_enum.APPEARANCE.APPEARANCE_GATYA)
                     {
                         inGameManagerCs.GatyaNeko--;
                     }

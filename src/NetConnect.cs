@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Stores;
 /// <summary>
 /// Buttons that open the URLs set in the inspector, each followed by the decision sound.
 /// </summary>

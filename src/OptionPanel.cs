@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Stores;
 /// <summary>
 /// Options screen: sound toggle, user ID, links and sub-panels.
 /// </summary>

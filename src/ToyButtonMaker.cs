@@ -58,7 +58,7 @@ public class ToyButtonMaker : ButtonMaker
 
 
             //ButtonMaker → 親クラスのButtonMakeを使って生成 
-            GameObject button = ButtonMake( this.transform.position );
+            GameObject button = (GameObject)ButtonMake( this.transform.position );
             //生成したものを「子」にする
             button.transform.SetParent(this.transform, false);
             //親の１つ上からボタンを作成したい

@@ -47,7 +47,7 @@ public class ZoomCamera2D : MonoBehaviour
         }
 
         //決着なのに後ろに行っちゃうニャー
-        if(inGameManagerCs.MODE == InGameManager.INGAMEMODE.DETERMINE)
+        if(inGameManagerCs.MODE == InGameManager.INGAMEMODE.END)
         {
             cameraSize = 3.0f;
         }

@@ -1,0 +1,7 @@
+/// <summary>
+/// The packs of the premium currency that can be bought.
+/// </summary>
+public interface IPurchasableCurrencyAssets
+{
+	PurchasableCurrencyPack[] purchasableCurrencyPack { get; }
+}

@@ -26,6 +26,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects = new List<GameObject>(); behaviours = new List<MonoBehaviour>();
 			coroutines = new List<Coroutine>(); invokes = new List<Pending>(); destroyQueue = new List<Object>();
 			deferred = null; buildingPrefab = false; pendingScene = null; frame = 0;

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// Base of every test: a new world and an empty save folder, as on a new device.
 /// </summary>
-public abstract class TestWorld : IDisposable
+public abstract partial class TestWorld : IDisposable
 {
 	protected TestWorld()
 	{

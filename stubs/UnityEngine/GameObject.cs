@@ -157,6 +157,7 @@ namespace UnityEngine
 				else if (was) World.Disabled(mb, false);
 			}
 		}
+		internal void CopyEnabled(Behaviour b) { _enabled = b._enabled; }
 		public bool isActiveAndEnabled { get { return _enabled && gameObject != null && gameObject.activeInHierarchy; } }
 	}
 

@@ -295,6 +295,7 @@ namespace UnityEngine
 		static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
 		{
 			if (src is Transform) return;
+			if (src is Behaviour) ((Behaviour)dst).CopyEnabled((Behaviour)src);
 			for (var t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (Serialized(f, src is MonoBehaviour)) f.SetValue(dst, CopyValue(f.GetValue(src), map));
@@ -303,7 +304,16 @@ namespace UnityEngine
 		static bool Serialized(FieldInfo f, bool script)
 		{
 			if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-			return !script || f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+			return !script || (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType);
+		}
+
+		// The field types Unity's serializer keeps; a script's field of any other type keeps its initial value.
+		static bool Serializable(Type t)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.IsArray) return Serializable(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
+			return t.Namespace == "UnityEngine" || t.IsSerializable && t.Assembly != typeof(object).Assembly;
 		}
 
 		static object CopyValue(object v, Dictionary<object, object> map)
@@ -324,7 +334,7 @@ namespace UnityEngine
 				foreach (var e in (IList)v) list.Add(CopyValue(e, map));
 				return list;
 			}
-			if (!type.IsValueType && type.IsSerializable)
+			if (!type.IsValueType && Serializable(type))
 			{
 				var o = FormatterServices.GetUninitializedObject(type);
 				for (var t = type; t != null; t = t.BaseType)

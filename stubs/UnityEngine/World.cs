@@ -100,7 +100,7 @@ namespace UnityEngine
 			{
 				any = false;
 				foreach (var b in behaviours.ToList())
-					if (!b.started && b.awoken && !b.destroyed && b.isActiveAndEnabled)
+					if (!b.started && b.awoken && !b.destroyed && !b.destroyPending && !b.gameObject.destroyPending && b.isActiveAndEnabled)
 					{
 						b.started = true; any = true;
 						Call(b, "Start");

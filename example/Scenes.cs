@@ -116,8 +116,13 @@ public static class Scenes
 		for (int i = 0; i < cats.Length; i++)
 		{
 			int n = i;
-			cats[i] = Host.Prefab(() => new GameObject("Neko" + (n + 1), typeof(NekoData), typeof(NekoSkill), typeof(NekoAnimatorData)));
+			cats[i] = Host.Prefab(() => Child(new GameObject("Neko" + (n + 1), typeof(NekoData), typeof(NekoSkill), typeof(NekoAnimatorData), typeof(NekoApprearance)), "Flavor", typeof(Text)).transform.parent.gameObject);
 			var cat = cats[i].GetComponent<NekoData>();
+			cat.nekoSkillData = cats[i].GetComponent<NekoSkill>();
+			cat.FlavorText = cats[i].GetComponentsInChildren<Text>();
+			Host.Set(cats[i].GetComponent<NekoApprearance>(), "_NekoApprearanceEmergenceStart", new NekoApprearance.NekoApprearanceEmergenceStart[0]);
+			Host.Set(cat, "_nekoKind", NekoData.NekoKind.NEKOKIND_STRAY);
+			Host.Set(cat, "_natsukiLevel", 100f);
 			Host.Set(cat, "_nekoId", (NekoData.NekoId)n);
 			Host.Set(cat, "_nekoName", "Cat " + (n + 1));
 			Host.Set(cat, "_nekoColor", new[] { (NekoData.NekoColor)n });
@@ -141,13 +146,14 @@ public static class Scenes
 		for (int i = 0; i < toys.Length; i++)
 		{
 			int n = i;
-			toys[i] = Host.Prefab(() => new GameObject(n == 0 ? "NoToy" : "Toy" + n, typeof(ToyData)));
+			toys[i] = Host.Prefab(() => Child(new GameObject(n == 0 ? "NoToy" : "Toy" + n, typeof(ToyData)), "Flavor", typeof(Text)).transform.parent.gameObject);
 			var toy = toys[i].GetComponent<ToyData>();
 			Host.Set(toy, "_toyID", (ToyData.ToyID)n);
 			Host.Set(toy, "_toyName", n == 0 ? "" : "Toy " + n);
 			Host.Set(toy, "_bundleName", toys[i].name);
 			Host.Set(toy, "_rarity", (NPlaything.RARITY)Math.Max(0, n - 1));
 			Host.Set(toy, "_toyPoint", n);
+			Host.Set(toy, "_flaver1", toys[i].GetComponentInChildren<Text>());
 		}
 		var manager = new GameObject("ToyDataManager").AddComponent<ToyDataManager>();
 		manager.nameList = toys;

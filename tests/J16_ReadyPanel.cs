@@ -26,7 +26,7 @@ public class J16_ReadyPanel : TestWorld
 			return p;
 		};
 		var panel = open();
-		Assert.Equal("Cat 0", Get<Text>("nekoName").text);
+		Assert.Equal("Cat 1", Get<Text>("nekoName").text);
 		var time = Get<ReadyButtom>("TimeUp");
 		var guard = Get<ReadyButtom>("GuardUp");
 		time.PushButtom();

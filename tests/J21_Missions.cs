@@ -23,8 +23,6 @@ public class J21_Missions : TestWorld
 	public void ADailyMissionClearsAfterEnoughRunsItsRewardIsClaimedOnceAndANewWeekMakesANewWeeklySet()
 	{
 		var main = StartMain();
-		// The daily board hands fish out for REWARD_CAT (DailyMissionImage), as its Inspector is set.
-		Daily.REWARD_EASY = Daily.REWARD_NORMAL = Mission.REWARD_CATEGORY.REWARD_CAT;
 		var cat = Daily.todayMissionData.Single(m => m.requireCategory == Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO);
 		int require = new[] { cat.requireEasy, cat.requireNarmal, cat.requireDifficult }[(int)cat.difficulty];
 		for (int run = 0; run < require / 10; run++)

@@ -8,7 +8,6 @@ public class J24_CatDictionary : TestWorld
 	public void ChoosingAnOwnedCatMakesItTheMainCatAndSavesIt()
 	{
 		var main = StartMain();
-		DictionaryData();
 		Host.Set(main, "nekoDictionaryPanel", CatDictionaryPanel());
 		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_002);
 		main.CreateDictionaryPanel();

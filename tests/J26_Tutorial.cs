@@ -58,7 +58,6 @@ public class J26_Tutorial : TestWorld
 
 		// 7: the gift panel puts its gift into the present box; claiming all of it: 8.
 		FramesUntil(() => !FadeManager.instance.IsFade);
-		DictionaryData();
 		var main = Get<MainSceneManager>("MainSceneManager");
 		Assert.True(Get<Button>("PresentButton").interactable && !Get<Button>("ParkButton").interactable);
 		var gift = Open<TutoriaPanel>();

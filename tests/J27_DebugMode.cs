@@ -31,7 +31,7 @@ public class J27_DebugMode : TestWorld
 		Get<DebugButtom>("DebugButtom").MainDebugButtom();
 		Host.Frame();
 		var panel = GameObject.Find("DebugButtom").transform.GetChild(0);
-		Assert.Equal("リーダー猫  スピード:3スタミナ:3カリスマ:0", panel.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("リーダー猫  スピード:3スタミナ:3カリスマ:3", panel.GetChild(0).GetComponent<Text>().text);
 		Assert.Equal("追加時間増加5", panel.GetChild(8).GetComponent<Text>().text);
 		Assert.Equal("スピードアップ1", panel.GetChild(3).GetComponent<Text>().text);
 

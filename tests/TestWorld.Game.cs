@@ -28,33 +28,11 @@ public abstract partial class TestWorld
 			Scenes.Audio();
 			Scenes.Toys();
 			new GameObject("DebugManager", typeof(DebugManager));
-			new GameObject("NekoDataManager").AddComponent<NekoDataManager>().NekoDataObj = GameCats();
+			Scenes.Cats();
 			new GameObject("CollectNekoNumManager", typeof(CollectNekoNumManager));
 			new GameObject("TutorialManager", typeof(TutorialManager));
 			MissionManagers();
 		});
-	}
-
-	/// <summary>The cat table: data, skill, look and when it appears (always).</summary>
-	protected static GameObject[] GameCats()
-	{
-		var cats = new GameObject[GameCatCount];
-		for (int i = 0; i < cats.Length; i++)
-		{
-			cats[i] = Host.Prefab(() => new GameObject("NekoData", typeof(NekoData), typeof(NekoSkill), typeof(NekoAnimatorData), typeof(NekoApprearance)));
-			var cat = cats[i].GetComponent<NekoData>();
-			Host.Set(cat, "_nekoId", (NekoData.NekoId)i);
-			Host.Set(cat, "_nekoName", "Cat " + i);
-			Host.Set(cat, "_nekoKind", NekoData.NekoKind.NEKOKIND_STRAY);
-			Host.Set(cat, "_nekoColor", new[] { (NekoData.NekoColor)i });
-			Host.Set(cat, "_defaultSpeed", 3);
-			Host.Set(cat, "_defaultStamina", 3);
-			Host.Set(cat, "_natsukiLevel", 100f);
-			cat._levelUpSpeed = cat._levelUpStamina = cat._levelUpCharisma = new[] { 1, 1 };
-			cat.nekoSkillData = cats[i].GetComponent<NekoSkill>();
-			Host.Set(cats[i].GetComponent<NekoApprearance>(), "_NekoApprearanceEmergenceStart", new NekoApprearance.NekoApprearanceEmergenceStart[0]);
-		}
-		return cats;
 	}
 
 	/// <summary>A cat in the run: the player's (PlayerNeko) or the stray pool's prefab.</summary>

@@ -123,7 +123,7 @@ public abstract partial class TestWorld
 			new DailyMissionData { requireCategory = Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE, requireEasy = 1000, requireNarmal = 5000, requireDifficult = 20000 } });
 		var dm = daily.AddComponent<DailyMissonManager>();
 		dm.DailyMissionCount = 3;
-		dm.REWARD_EASY = dm.REWARD_NORMAL = Mission.REWARD_CATEGORY.REWARD_FISH;
+		dm.REWARD_EASY = dm.REWARD_NORMAL = Mission.REWARD_CATEGORY.REWARD_CAT;   // handed out as fish (DailyMissionImage)
 		dm.REWARD_DIFFICULT = Mission.REWARD_CATEGORY.REWARD_TICKET;
 		dm.REWARD_EASY_NUM = 10; dm.REWARD_NORMAL_NUM = 30; dm.REWARD_DIFFICULT_NUM = 1;
 

@@ -18,24 +18,9 @@ public abstract partial class TestWorld
 	{
 		StartMain();
 		GachaAndParkScenes();
-		DictionaryData();
 		Get<MainSceneManager>("MainSceneManager").ChangeParkScene();
 		Host.Frame(3);
 		return ParkSceneManager.instance;
-	}
-
-	/// <summary>What the dictionaries show of the cat and toy tables: flavour texts, skills, appearance.</summary>
-	protected static void DictionaryData()
-	{
-		foreach (var cat in NekoDataManager.instance.NekoDataObj)
-		{
-			var data = cat.GetComponent<NekoData>();
-			data.FlavorText = new[] { new GameObject("Flavor", typeof(Text)).GetComponent<Text>() };
-			data.nekoSkillData = cat.GetComponent<NekoSkill>();
-			if (cat.GetComponent<NekoApprearance>() == null) cat.AddComponent<NekoApprearance>();
-		}
-		foreach (var toy in ToyDataManager.instance.nameList)
-			Host.Set(toy.GetComponent<ToyData>(), "_flaver1", new GameObject("Flavor", typeof(Text)).GetComponent<Text>());
 	}
 
 	protected static ParkSceneManager BuildPark()

@@ -17,7 +17,7 @@ public abstract partial class TestWorld
 		else
 		{
 			new GameObject("InitManager", typeof(InitManager));
-			new GameObject("NekoDataManager").AddComponent<NekoDataManager>().NekoDataObj = GameCats();
+			Scenes.Cats();
 			Scenes.Toys();
 		}
 		if (name == "TutorialMain") BuildTutorialMain();

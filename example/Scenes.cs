@@ -51,7 +51,7 @@ public static class Scenes
 	/// <summary>The version check scene: GameManager, version check, fade, caution and update panels.</summary>
 	public static void First()
 	{
-		Host.Resources["ErrorCanvas"] = Host.Prefab(() => new GameObject("ErrorCanvas", typeof(Canvas), typeof(ErrorCanvas)));
+		Host.Resources["ErrorCanvas"] = Host.Prefab(() => new GameObject("ErrorCanvas", typeof(ErrorCanvas)));
 		var textManager = Host.Prefab(() => new GameObject("TutorialTextManager", typeof(TutorialTextManager)));
 		Host.Set(textManager.GetComponent<TutorialTextManager>(), "textObj", new GameObject[0]);
 		// GameManager first: the version check reads GameManager.instance as soon as the file is read.
@@ -63,7 +63,7 @@ public static class Scenes
 		var firstSceneManager = new GameObject("FirstSceneManager").AddComponent<FirstSceneManager>();
 		Fade();
 
-		var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+		var canvas = new GameObject("Canvas", typeof(RectTransform));
 		var caution = Child(canvas, "CautionPanel");
 		var updatePanel = Child(canvas, "UpdatePanel");
 		updatePanel.SetActive(false);
@@ -86,7 +86,7 @@ public static class Scenes
 		Audio();
 		Fade();
 
-		var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+		var canvas = new GameObject("Canvas", typeof(RectTransform));
 		var gauge = Child(canvas, "Assetgauge");
 		Child(gauge, "LoadGauge", typeof(Image));
 		Child(gauge, "LoadText", typeof(Image));
@@ -183,7 +183,7 @@ public static class Scenes
 	/// <summary>FadeManager with its "Panel" child and the white and black sprites.</summary>
 	public static FadeManager Fade()
 	{
-		var fade = new GameObject("FadeManager", typeof(RectTransform), typeof(Canvas));
+		var fade = new GameObject("FadeManager", typeof(RectTransform));
 		Child(fade, "Panel", typeof(Image));
 		return Host.Set(fade.AddComponent<FadeManager>(), "m_sprite", new[] { new Sprite { name = "White" }, new Sprite { name = "Black" } });
 	}

@@ -13,7 +13,7 @@ public class J16_ReadyPanel : TestWorld
 		Host.Load(() =>
 		{
 			Scenes.Fade();
-			var ui = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+			var ui = new GameObject("UICanvas", typeof(RectTransform));
 			Scenes.Child(ui, "MiddlePanelMaker").AddComponent<MiddlePanelMaker>();
 			Scenes.Child(ui, "PanelMaker").AddComponent<PanelMaker>();
 		});

@@ -38,7 +38,7 @@ public class J28_ScreenHelpers : TestWorld
 			{
 				wide = MainCamera();
 				Host.Set(new GameObject("AspectCamera").AddComponent<AspectCamera>(), "portrate", true);
-				scaler = new GameObject("Canvas", typeof(Canvas), typeof(CanvasScaler)).GetComponent<CanvasScaler>();
+				scaler = new GameObject("Canvas", typeof(CanvasScaler)).GetComponent<CanvasScaler>();
 				new GameObject("AspectAdjustment", typeof(AspectAdjustment));
 				new GameObject("Scallingmanager", typeof(Scallingmanager));
 				pulse = new GameObject("Pulse", typeof(Image), typeof(Scalling), typeof(Flashing));

@@ -47,7 +47,7 @@ public abstract partial class TestWorld
 		Scenes.Fade();
 		if (AdfurikunManager.instance == null) Ads();
 		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-		var ui = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+		var ui = new GameObject("UICanvas", typeof(RectTransform));
 		var panels = Scenes.Child(ui, "PanelMaker", typeof(PanelMaker)).GetComponent<PanelMaker>();
 		var middle = Scenes.Child(ui, "MiddlePanelMaker", typeof(MiddlePanelMaker)).GetComponent<MiddlePanelMaker>();
 
@@ -133,7 +133,7 @@ public abstract partial class TestWorld
 			var touch = new GameObject("TouchManager");
 			Host.Set(touch.AddComponent<TouchManager>(), "TapEffect", new GameObject("TapEffect"));
 		}
-		var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+		var canvas = new GameObject("Canvas", typeof(RectTransform));
 		var m = new GameObject("CapsuleOpenManeger").AddComponent<CapsuleOpenManeger>();
 		Texts(m, "PlaythingResultName", "NekoResultName", "Speedtext", "Staminatext", "Charismatext", "LeaderSkill", "LeaderText");
 		m.PlaythingNameBG = Scenes.Child(canvas, "PlaythingNameBG");

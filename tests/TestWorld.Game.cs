@@ -91,7 +91,7 @@ public abstract partial class TestWorld
 			});
 		Scenes.Fade();
 
-		var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+		var canvas = new GameObject("Canvas", typeof(RectTransform));
 		Func<string, GameObject[]> digits = name => new[] { GameChild(GameChild(canvas, name), name + "0", typeof(Image), typeof(NumberImage)) };
 		var count = GameChild(canvas, "StartCount", typeof(StartCountControll));
 		GameObject next = null;

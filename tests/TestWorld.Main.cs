@@ -68,8 +68,8 @@ public abstract partial class TestWorld
 		Host.Set(factory, "pool", new GameObject("Pool"));
 		Neko("MainPlayerNeko", NekoData.NekoKind.NEKOKIND_PLAYER);
 
-		var bg = new GameObject("BGCanvas", typeof(RectTransform), typeof(Canvas));
-		var ui = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+		var bg = new GameObject("BGCanvas", typeof(RectTransform));
+		var ui = new GameObject("UICanvas", typeof(RectTransform));
 		var plate = Scenes.Child(ui, "TwitterRankingPlate");
 		Scenes.Child(plate, "RankingKindText", typeof(Text));
 		Scenes.Child(plate, "Period", typeof(Text));

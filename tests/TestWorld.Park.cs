@@ -34,7 +34,7 @@ public abstract partial class TestWorld
 		zoom.size = 5f;
 		Host.Set(zoom, "easetype", Easing.TYPE.QUAD_OUT);
 
-		var bg = new GameObject("BGCanvas", typeof(RectTransform), typeof(Canvas));
+		var bg = new GameObject("BGCanvas", typeof(RectTransform));
 		var park = Scenes.Child(bg, "Park");
 		var parks = new RectTransform[4];
 		for (int i = 0; i < 4; i++)
@@ -51,7 +51,7 @@ public abstract partial class TestWorld
 		Host.Set(factory, "point", new Vector2[20]);
 		Host.Set(factory, "pool", pool);
 
-		var ui = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+		var ui = new GameObject("UICanvas", typeof(RectTransform));
 		var m = new GameObject("ParkSceneManager").AddComponent<ParkSceneManager>();
 		Host.Set(m, "MiddlePanelMaker", Scenes.Child(ui, "MiddlePanelMaker", typeof(MiddlePanelMaker)).GetComponent<MiddlePanelMaker>());
 		Host.Set(m, "PanelMaker", Scenes.Child(ui, "PanelMaker", typeof(PanelMaker)).GetComponent<PanelMaker>());

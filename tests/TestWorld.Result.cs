@@ -62,7 +62,7 @@ public abstract partial class TestWorld
 	{
 		inView.Clear();
 		Digits = Enumerable.Range(0, 10).Select(i => new Sprite { name = i.ToString() }).ToArray();
-		var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
+		var canvas = UI("Canvas", null, typeof(RectTransform)).transform;
 		var rm = new GameObject("ResultManager").AddComponent<ResultManager>();
 		rm.resultCatNumber = Counter(canvas, 3);
 		rm.resultScoreNumber = Counter(canvas, 10);

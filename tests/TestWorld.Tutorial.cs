@@ -156,7 +156,7 @@ public abstract partial class TestWorld
 	{
 		if (run) BuildGame();
 		else Scenes.Fade();
-		var ui = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+		var ui = new GameObject("UICanvas", typeof(RectTransform));
 		Scenes.Child(ui, "PanelMaker", typeof(PanelMaker));
 		var next = Hidden(ui, "NextButton", typeof(Button));
 		ObjActive(new[] { next }, new[] { next });

@@ -13,14 +13,9 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 	public class RuntimeAnimatorController : Object { }
 
-	public class Renderer : Component
-	{
-		public bool enabled = true;
-	}
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Component
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Camera : Behaviour
@@ -94,7 +89,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public ContactPoint2D[] contacts = new ContactPoint2D[0];
-		public GameObject gameObject;
 	}
 
 	public static class Physics2D
@@ -104,8 +98,6 @@ namespace UnityEngine
 			return Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.enabled && c.Contains(point));
 		}
 	}
-
-	public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.UI

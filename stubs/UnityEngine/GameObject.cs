@@ -15,7 +15,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -28,7 +27,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public Scene scene { get { return SceneManager.GetActiveScene(); } }
 		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy
 		{
@@ -50,7 +48,6 @@ namespace UnityEngine
 			else foreach (var b in before) World.Disabled(b);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component AddInternal(Type type, bool wake)
 		{
@@ -70,14 +67,11 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddInternal(typeof(T), true); }
-		public Component AddComponent(Type type) { return AddInternal(type, true); }
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -104,15 +98,11 @@ namespace UnityEngine
 			}
 			return World.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return World.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 
-		public void SendMessage(string method) { foreach (var b in World.Behaviours(this, false)) World.Call(b, method); }
-		public void SendMessage(string method, object value) { foreach (var b in World.Behaviours(this, false)) World.Call(b, method, value); }
 	}
 
 	public class Component : Object
@@ -123,21 +113,14 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent)
 				if (t.gameObject.activeInHierarchy && t.GetComponent<T>() != null) return t.GetComponent<T>();
 			return default(T);
 		}
-		public void SendMessage(string method) { gameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -172,19 +155,12 @@ namespace UnityEngine
 			return World.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
 		}
 		public void StopCoroutine(IEnumerator routine) { World.StopCoroutines(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { World.StopCoroutines(c => c == routine); }
-		public void StopCoroutine(string methodName) { World.StopCoroutines(c => c.owner == this && c.method == methodName); }
-		public void StopAllCoroutines() { World.StopCoroutines(c => c.owner == this); }
 
 		public void Invoke(string methodName, float time)
 		{
 			World.invokes.Add(new World.Pending { owner = this, method = methodName, at = Time.time + time });
 		}
-		public void CancelInvoke() { World.invokes.RemoveAll(p => p.owner == this); }
-		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
-		public bool IsInvoking(string methodName) { return World.invokes.Any(p => p.owner == this && p.method == methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return _name; } set { _name = value; } }
 		public int GetInstanceID() { return id; }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -25,8 +24,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && IsNull(this); }
-		public override int GetHashCode() { return id; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -36,7 +33,6 @@ namespace UnityEngine
 			obj.destroyPending = true;
 			World.destroyQueue.Add(obj);
 		}
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -45,8 +41,6 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)World.Clone(original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)World.Clone(original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var o = World.Clone(original, null);

@@ -43,17 +43,11 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var o = World.Clone(original, null);
-			var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return (T)o;
+			return Instantiate(original, position, rotation, null);
 		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
 		{
-			var o = World.Clone(original, parent);
-			var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return (T)o;
+			return (T)World.Clone(original, parent, t => { t.position = position; t.rotation = rotation; });
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

@@ -253,7 +253,7 @@ namespace UnityEngine
 
 		// Instantiate: copies the hierarchy, its components' serialized fields, and points references into
 		// the original at their copies.
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original, Transform parent, Action<Transform> place = null)
 		{
 			var srcGo = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
@@ -266,6 +266,7 @@ namespace UnityEngine
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			copy.name = srcGo.name + "(Clone)";
 			if (parent != null) { copy.transform._parent = parent; parent.children.Add(copy.transform); }
+			if (place != null) place(copy.transform);
 			Wake(copy);
 			return original is GameObject ? copy : (Object)map[original];
 		}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,5 +30,31 @@ public class J24_CatDictionary : TestWorld
 		Assert.Equal(NekoData.NekoId.ID_NEKO_002, PlayerDataManager.instance.neko);
 		Assert.Equal(NekoData.NekoId.ID_NEKO_002, Get<NekoData>("MainPlayerNeko").nekoId);
 		Assert.Equal((int)NekoData.NekoId.ID_NEKO_002, SaveData.instance.LoadInt("MainNekoKey"));
+	}
+
+	[Fact]
+	public void InTheParkOwnedCatsToggleUpToTheLimitAndTheChangeButtonSavesThemAsParkCats()
+	{
+		var park = StartPark();
+		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_002);
+		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_003);
+		park.CreateSelectNekoPanel();
+		Host.Frame();
+		var dictionary = Open<NekoDictionary>();
+		var buttons = dictionary.GetComponentsInChildren<NekoButton>();
+		var change = dictionary.transform.Find("ChangeButton").GetComponent<Button>();
+		Assert.False(change.interactable);
+		// Three picks fill the list (limit 3); a press on a listed cat, even with the list full, takes it out.
+		foreach (var i in new[] { 2, 0, 1, 0 }) buttons[i].PushButton();
+		Assert.True(change.interactable);
+
+		dictionary.PushchangeButton();
+		Host.Frame(15);
+		Assert.Null(Open<NekoDictionary>());
+		Assert.Equal(new[] { (int)NekoData.NekoId.ID_NEKO_003, (int)NekoData.NekoId.ID_NEKO_002, 110, 110 }, new[] { 0, 1, 2, 9 }.Select(i => SaveData.instance.LoadInt("ParkNeko" + i)));
+		park.DeleteUICanvas();
+		Host.Frame(61);
+		Assert.Equal(new[] { NekoData.NekoId.ID_NEKO_003, NekoData.NekoId.ID_NEKO_002 },
+			GameObject.Find("BGCanvas/Park/Pool").GetComponentsInChildren<NekoData>().Select(d => d.nekoId).ToArray());
 	}
 }

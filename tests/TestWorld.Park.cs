@@ -154,7 +154,7 @@ public abstract partial class TestWorld
 			Host.Set(nb, "SelectImageObj", new[] { Scenes.Child(b, "SelectCursor", typeof(Image)), mark });
 			return b;
 		});
-		return Host.Prefab(() =>
+		var panel = Host.Prefab(() =>
 		{
 			var p = new GameObject("NekoDictionaryPanel", typeof(RectTransform));
 			var dictionary = p.AddComponent<NekoDictionary>();
@@ -181,5 +181,7 @@ public abstract partial class TestWorld
 			Host.Set(paging, "BackArrow", Scenes.Child(p, "BackArrow", typeof(Button)));
 			return p;
 		});
+		Host.Set(button.GetComponent<NekoButton>(), "nekoDictionaryCs", panel.GetComponent<NekoDictionary>());
+		return panel;
 	}
 }

@@ -25,11 +25,9 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
 			if (IsNull(obj)) return;
-			if (t > 0f) { World.Schedule(Time.time + t, () => Destroy(obj)); return; }
 			obj.destroyPending = true;
 			World.destroyQueue.Add(obj);
 		}

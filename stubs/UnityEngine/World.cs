@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	internal static class World
 	{
-		internal class Pending { public MonoBehaviour owner; public string method; public float at; public Action action; }
+		internal class Pending { public MonoBehaviour owner; public string method; public float at; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -118,8 +118,7 @@ namespace UnityEngine
 			foreach (var p in invokes.Where(p => p.at <= Time.time).ToList())
 			{
 				invokes.Remove(p);
-				if (p.action != null) p.action();
-				else if (!p.owner.destroyed)
+				if (!p.owner.destroyed)
 				{
 					var m = FindMethod(p.owner.GetType(), p.method, 0);
 					try { m.Invoke(p.owner, null); }
@@ -140,7 +139,6 @@ namespace UnityEngine
 			frame++;
 		}
 
-		internal static void Schedule(float at, Action action) { invokes.Add(new Pending { at = at, action = action }); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
@@ -221,7 +219,7 @@ namespace UnityEngine
 		{
 			foreach (var c in go.transform.children.ToList()) Forget(c.gameObject);
 			foreach (var c in go.components) { c.destroyed = true; if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c); }
-			invokes.RemoveAll(p => p.owner != null && p.owner.gameObject == go);
+			invokes.RemoveAll(p => p.owner.gameObject == go);
 			go.destroyed = true;
 			objects.Remove(go);
 		}

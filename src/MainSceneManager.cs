@@ -78,7 +78,7 @@ public class MainSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Index 0, 1 and 2 of bg_sprite and donkan_sprite are daytime, afternoon and night, so both
+    /// Index 0, 1 and 2 of bg_sprite and donkan_sprite are daytime, morning and night, so both
     /// arrays need at least three entries; other time zones change nothing.
     /// </summary>
     public void ChangeImage()

@@ -126,7 +126,8 @@ public class NekoData : MonoBehaviour {
 		NEKOSTATE_PLUNGING,//飛び込む
 		NEKOSTATE_MAINCIRING,//メイン猫の動き
 		NEKOSTATE_ALL,
-		NEKOSTATE_MOVING, NEKOSTATE_LIEBACK,
+		NEKOSTATE_MOVING,
+		NEKOSTATE_LIEBACK,
 		
 	};
 	[SerializeField]

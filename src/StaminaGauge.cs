@@ -7,21 +7,21 @@ using UnityEngine.UI;
 /// </summary>
 public class StaminaGauge : MonoBehaviour
 {
-	Text text;					//数値を表示するテキスト
+    Text text;                  //数値を表示するテキスト
 
-	void Awake()
-	{
-		text = GetComponentInChildren<Text>();
-	}
+    void Awake()
+    {
+        text = GetComponentInChildren<Text>();
+    }
 
-	void Start()
-	{
-		CheckStamina();
-	}
+    void Start()
+    {
+        CheckStamina();
+    }
 
-	//スタミナの数を表示する
-	public void CheckStamina()
-	{
-		text.text = StaminaManager.instance.staminaCount.ToString();
-	}
+    //スタミナの数を表示する
+    public void CheckStamina()
+    {
+        text.text = StaminaManager.instance.staminaCount.ToString();
+    }
 }

@@ -7,18 +7,18 @@ public class J20_Result : TestWorld
 	public void ANewBestIsSavedAndShownALowerOneIsNotAndNextReturnsToMain()
 	{
 		ResultDevice();
-		var rm = ToResult(cats: 6, score: 150, fish: 0, clear: 1, seconds: 40);
+		var rm = ToResult(cats: 12, score: 150, fish: 0, clear: 1, seconds: 40);
 		for (int i = 0; i < 2000 && !rm.EndFlag; i++) ResultFrames(1);
 		Assert.True(rm.EndFlag);
-		Assert.Equal(7, Object.FindObjectsOfType<ResultNekoMotion>().Length);
-		Assert.Equal(new long[] { 6, 150, 0, 1, 40 }, new[] { Shown(rm.resultCatNumber), Shown(rm.resultScoreNumber),
+		Assert.Equal(13, Object.FindObjectsOfType<ResultNekoMotion>().Length);
+		Assert.Equal(new long[] { 12, 150, 0, 1, 40 }, new[] { Shown(rm.resultCatNumber), Shown(rm.resultScoreNumber),
 			Shown(rm.resultFishNumber), Shown(rm.resultClearNumber), Shown(rm.resultSecondsNumber) });
-		Assert.Equal("Title2", GameObject.Find("ResultTitle").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("Title3", GameObject.Find("ResultTitle").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Assert.True(GameObject.Find("NewScore") != null);
-		Assert.Equal(6, SaveData.instance.LoadInt("HighScoreNekoKey"));
+		Assert.Equal(12, SaveData.instance.LoadInt("HighScoreNekoKey"));
 		Assert.Equal(150, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
 		Assert.Equal(40, SaveData.instance.LoadInt("HighScrePlayTimeKey"));
-		Assert.Equal(1, SaveData.instance.LoadInt("HighScoreRankKey"));
+		Assert.Equal(2, SaveData.instance.LoadInt("HighScoreRankKey"));
 
 		GameObject.Find("NextButton").GetComponent<NextButton>().PushButton();
 		Host.Frame();
@@ -30,12 +30,12 @@ public class J20_Result : TestWorld
 		ResultFrames(10);
 		Assert.True(rm.EndFlag);
 		Assert.Equal(90, Shown(rm.resultScoreNumber));
-		Assert.Equal(6, Shown(rm.resultBestNekoNum));
+		Assert.Equal(12, Shown(rm.resultBestNekoNum));
 		Assert.True(GameObject.Find("NewScore") == null);
-		Assert.Equal(6, SaveData.instance.LoadInt("HighScoreNekoKey"));
+		Assert.Equal(12, SaveData.instance.LoadInt("HighScoreNekoKey"));
 		Assert.Equal(150, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
 		Assert.Equal(50, SaveData.instance.LoadInt("HighScrePlayTimeKey"));
-		Assert.Equal(8, SaveData.instance.LoadInt("HighScoreTotalNekoKey"));
+		Assert.Equal(14, SaveData.instance.LoadInt("HighScoreTotalNekoKey"));
 	}
 
 	[Fact]

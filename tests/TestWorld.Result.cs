@@ -89,13 +89,14 @@ public abstract partial class TestWorld
 			return movie;
 		}));
 		UI("SkipButton", canvas, typeof(Button), typeof(SkipButton));
-		UI("NextButton", canvas, typeof(Button), typeof(NextButton));
+		UI("NextButton", canvas, typeof(Button), typeof(NextButton)).GetComponent<NextButton>().testResult = true;
 
 		var factory = new GameObject("ResultNekoFactory").AddComponent<ResultNekoFactory>();
 		factory.NekoDataObj = Host.Prefab(() => new GameObject("ResultNeko", typeof(SpriteRenderer), typeof(Animator), typeof(ResultNekoMotion)));
 		new GameObject("EndPos");
 		var camera = new GameObject("Main Camera", typeof(Camera), typeof(ResultCamera));
 		camera.tag = "MainCamera";
+		camera.GetComponent<Camera>().orthographicSize = 12.8f;   // ten parade slots in view at 720x1280
 		camera.transform.position = new Vector3(0, 0, -10);
 		return rm;
 	}

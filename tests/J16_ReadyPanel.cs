@@ -58,4 +58,17 @@ public class J16_ReadyPanel : TestWorld
 		Assert.Equal(70f, InGameManager.instance.distance);     // 60 s and the item's 10
 		Assert.Equal(20, PlayerDataManager.instance.fishNum);
 	}
+
+	[Fact]
+	public void InMainTooFewFishForAnItemOpensTheHeadersShortagePanel()
+	{
+		var main = StartMain();
+		Host.Set(main, "ReadyPanel", ReadyPanelPrefab());
+		main.CreateRedayPanel();
+		Host.Frame();
+		Get<ReadyButtom>("GuardUp").PushButtom();
+		Assert.NotNull(Open<EnoughChargesItemPanel>());
+		Assert.Equal(0, PlayerDataManager.instance.fishNum);
+		Assert.Equal("GuardUpOff", Get<ReadyButtom>("GuardUp").GetComponent<Image>().sprite.name);
+	}
 }

@@ -49,7 +49,7 @@ public abstract partial class TestWorld
 
 	/// <summary>
 	/// The Main scene's objects: managers (missions, events, cat counts), the player's cat, the cat
-	/// factory, panel makers, background, ranking plate, and the login bonus, news and present panel prefabs.
+	/// factory, panel makers, the header, background, ranking plate, and the login bonus, news and present panel prefabs.
 	/// The other panels MainSceneManager opens are left for their jobs' builders to set.
 	/// </summary>
 	protected static MainSceneManager BuildMain()
@@ -76,6 +76,7 @@ public abstract partial class TestWorld
 		var main = new GameObject("MainSceneManager").AddComponent<MainSceneManager>();
 		Host.Set(main, "MiddlePanelMaker", Scenes.Child(ui, "MiddlePanelMaker").AddComponent<MiddlePanelMaker>());
 		Host.Set(main, "PanelMaker", Scenes.Child(ui, "PanelMaker").AddComponent<PanelMaker>());
+		Header(ui.transform);
 		Host.Set(main, "buttonList", Scenes.Child(ui, "ButtonList"));
 		Host.Set(main, "UIcan", ui);
 		Host.Set(main, "BgImage", Scenes.Child(bg, "BgImage", typeof(Image)));

@@ -109,10 +109,13 @@ public static class Scenes
 		Toys();
 	}
 
+	/// <summary>How many cats the table holds; their IDs are the first CatCount of NekoData.NekoId.</summary>
+	const int CatCount = 3;
+
 	/// <summary>NekoDataManager with a small cat table (three cats, one of them from the gacha).</summary>
 	public static NekoDataManager Cats()
 	{
-		var cats = new GameObject[3];
+		var cats = new GameObject[CatCount];
 		for (int i = 0; i < cats.Length; i++)
 		{
 			int n = i;
@@ -128,7 +131,6 @@ public static class Scenes
 			Host.Set(cat, "_nekoColor", new[] { (NekoData.NekoColor)n });
 			Host.Set(cat, "_RarityStarNum", (NPlaything.RARITY)n);
 			Host.Set(cat, "_nekoAppearance", n == 2 ? Neko_enum.APPEARANCE.APPEARANCE_GATYA : Neko_enum.APPEARANCE.APPEARANCE_INGAME);
-			Host.Set(cat, "_nekoSoundKey", "nyu2");
 			Host.Set(cat, "_defaultSpeed", 3 + n);
 			Host.Set(cat, "_defaultStamina", 3);
 			Host.Set(cat, "_defaultCharisma", 3);
@@ -162,15 +164,17 @@ public static class Scenes
 		return manager;
 	}
 
-	/// <summary>AudioManager with a source under BGM or SE for every clip the scripts play.</summary>
+	/// <summary>AudioManager with a source under BGM or SE for every clip the scripts play, a cat's voice named by its ID.</summary>
 	public static AudioManager Audio()
 	{
 		var audio = new GameObject("AudioManager");
 		Clips(Child(audio, "BGM"), "01_home", "02_gacha_wait", "03_gacha_result", "04_ingame", "06_ingame_result",
 			"07_ingame_fever", "08_gacha_start");
-		Clips(Child(audio, "SE"), "01_decision", "01_decide_1", "03_cancell", "04_GetFish", "06_countdown_gamestart",
+		var se = Child(audio, "SE");
+		Clips(se, "01_decision", "01_decide_1", "03_cancell", "04_GetFish", "06_countdown_gamestart",
 			"07_countdown", "08_damege", "decision4", "decision5", "eye-shine1", "gachalever", "gachalotteryone",
 			"gachalotterytwo", "gachalotterythree", "gachastandby", "nyu2", "page09");
+		for (int n = 0; n < CatCount; n++) Clips(se, ((NekoData.NekoId)n).ToString());
 		return audio.AddComponent<AudioManager>();
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// \アプリ起動時のデータクラス/
@@ -89,7 +90,7 @@ public class ApplicationData: MonoBehaviour
         DateTime prevWeekTime;
         // An unparsable saved string leaves MinValue, which makes the day difference very large,
         // so the reset fires. An empty string is caught by the first-run branch below.
-        DateTime.TryParse(prevWeekTmeString, out prevWeekTime);
+        prevWeekTime = ParseSavedDate(prevWeekTmeString);
 
         //保存データから、何日後が1ランク目なのかを引っ張ってくる
         int prevStartDayOfWeek = PlayerPrefs.GetInt(PREV_WEEKLY_DayOfWeek_KEY, 0);
@@ -144,9 +145,8 @@ public class ApplicationData: MonoBehaviour
         //初回起動時
         if (string.IsNullOrEmpty(prevWeekTmeString))
         {
-            // Dates are written with current-culture ToString, so TryParse can only read them back
-            // under a matching culture.
-            PlayerPrefs.SetString(PREV_WEEKLY_DAY_KEY, DateTime.Today.ToString());
+            // Dates are written in the sortable form ("s"), which reads back under any culture.
+            PlayerPrefs.SetString(PREV_WEEKLY_DAY_KEY, DateTime.Today.ToString("s"));
             PlayerPrefs.SetInt(PREV_WEEKLY_DayOfWeek_KEY, todayDayOfWeek);
             return true;
         }
@@ -161,7 +161,7 @@ public class ApplicationData: MonoBehaviour
         // anchor date stays, so the count keeps growing from it.
         if (WeeklyAfterCount >= prevStartDayOfWeek)
         {
-            PlayerPrefs.SetString(PREV_WEEKLY_DAY_KEY, DateTime.Today.ToString());
+            PlayerPrefs.SetString(PREV_WEEKLY_DAY_KEY, DateTime.Today.ToString("s"));
             PlayerPrefs.SetInt(PREV_WEEKLY_DayOfWeek_KEY, todayDayOfWeek);
             return true;
         }
@@ -182,7 +182,7 @@ public class ApplicationData: MonoBehaviour
         DateTime prevStartUpDate;
         // This local hides the property of the same name. The property is only assigned in the
         // first-launch branch.
-        DateTime.TryParse(prevStartUpString, out prevStartUpDate);
+        prevStartUpDate = ParseSavedDate(prevStartUpString);
 
         //今日の日付を保存する変数
         DateTime todayDate = DateTime.Today;
@@ -203,7 +203,7 @@ public class ApplicationData: MonoBehaviour
             PlayerDataManager.instance.ContinuousLoginSum(0);
 
             //本日ログイン記録の日付を書き込む
-            PlayerPrefs.SetString(PREV_START_UP_KEY, this.prevStartUpDate.ToString());
+            PlayerPrefs.SetString(PREV_START_UP_KEY, this.prevStartUpDate.ToString("s"));
         }
         //前回起動日が本日と同じだったら
         else if (subSpan.TotalDays <= 0)
@@ -244,7 +244,7 @@ public class ApplicationData: MonoBehaviour
 
         //本日の日付を前回起動日として保存
     
-        PlayerPrefs.SetString(PREV_START_UP_KEY, DateTime.Today.ToString());
+        PlayerPrefs.SetString(PREV_START_UP_KEY, DateTime.Today.ToString("s"));
 
         //今日の曜日情報。
         GetDayOfWeek();
@@ -282,12 +282,12 @@ public class ApplicationData: MonoBehaviour
             loginInfo = LOGINSTATE.FIRST;
 
             // The first-launch date is written only once and never overwritten afterwards.
-            firstStartUpString = DateTime.Today.ToString();
+            firstStartUpString = DateTime.Today.ToString("s");
             PlayerPrefs.SetString(FIRST_START_UP_KEY, firstStartUpString);
         }
 
         //読み込んだ最初のログイン年月日
-        firstStartUpDate = DateTime.Parse(firstStartUpString);
+        firstStartUpDate = ParseSavedDate(firstStartUpString);
         Debug.Log("初回起動日は" + firstStartUpDate.ToString() + "です");
 
         //(DEBUG)前回起動日を取得
@@ -311,6 +311,20 @@ public class ApplicationData: MonoBehaviour
 
         //ログイン保存データの保存
         PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Reads a saved date: the sortable form ("s", the same under every culture), else the device
+    /// culture's form that earlier versions wrote. An unreadable string gives DateTime.MinValue.
+    /// </summary>
+    public static DateTime ParseSavedDate(string text)
+    {
+        DateTime date;
+        if (!DateTime.TryParseExact(text, "s", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+        {
+            DateTime.TryParse(text, out date);
+        }
+        return date;
     }
 
     /// <summary>

@@ -122,7 +122,7 @@ public class PresentStock : MonoBehaviour
                 dat.presentNum = presentNum;
                 System.DateTime datetime = new System.DateTime();
                 // An unparsable or empty date leaves the default DateTime.
-                System.DateTime.TryParse(presentDate, out datetime);
+                datetime = ApplicationData.ParseSavedDate(presentDate);
                 dat.presentDate = datetime;
                 present.Add(dat);
             }
@@ -190,7 +190,7 @@ public class PresentStock : MonoBehaviour
                     SaveData.instance.SaveInt("Present[" + i + "]:reason", (int)data.reason);
                 }
                 SaveData.instance.SaveInt("Present[" + i + "]:presentNum", data.presentNum);
-                string date = data.presentDate.ToString();
+                string date = data.presentDate.ToString("s");
                 PlayerPrefs.SetString("Present[" + i + "]:presentDate", date);
                 i++;
             }

@@ -50,9 +50,9 @@ public class StaminaManager : MonoBehaviour
             string str = PlayerPrefs.GetString(RECOVER_TIME_KEY, string.Empty);
             if(!string.IsNullOrEmpty(str))
             {
-                // With no stored time, recoverTime stays DateTime.MinValue. Stamina below max then
-                // recovers one point per frame until full.
-                recoverTime = DateTime.Parse(str);
+                // With no stored time, or one that does not read, recoverTime stays DateTime.MinValue.
+                // Stamina below max then recovers one point per frame until full.
+                recoverTime = ApplicationData.ParseSavedDate(str);
             }
             gauge = FindObjectOfType<StaminaGauge>();
         }
@@ -127,7 +127,7 @@ public class StaminaManager : MonoBehaviour
         // 現状存在しているrecoverTimeを元に計算
         recoverTime = recoverTime.AddMinutes(recoverSpan);
         // PlayerPrefsに保存し次回起動時のrecoverTimeを確保
-        PlayerPrefs.SetString(RECOVER_TIME_KEY, recoverTime.ToString());
+        PlayerPrefs.SetString(RECOVER_TIME_KEY, recoverTime.ToString("s"));
     }
 
     private void OnApplicationPause(bool pauseStatus)

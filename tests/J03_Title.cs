@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -41,5 +42,14 @@ public class J03_Title : TestWorld
 		Assert.Null(AssetBundleManager.instance.GetDownloadedAssetBundle("title", out error));
 		Host.Frame(61);
 		Assert.Equal("First", ActiveScene);
+	}
+
+	[Fact]
+	public void TheFirstStartDayStillReadsAfterTheDeviceLanguageChanged()
+	{
+		InCulture("th-TH", () => RunToTitle().PushStartButtom());
+		Restart();
+		RunToTitle().PushStartButtom();
+		Assert.Equal(DateTime.Today, GameManager.instance.firstStartUpDate);
 	}
 }

@@ -9,7 +9,7 @@ public class J08_Stamina : TestWorld
 	/// <summary>Time passes as the game sees it: the saved recovery time is moved back, written as the game writes it.</summary>
 	static void RecoverTimeWas(double minutesAgo)
 	{
-		PlayerPrefs.SetString("RecoverTimeKey", DateTime.Now.AddMinutes(-minutesAgo).ToString());
+		PlayerPrefs.SetString("RecoverTimeKey", DateTime.Now.AddMinutes(-minutesAgo).ToString("s"));
 		PlayerPrefs.Save();
 	}
 
@@ -53,5 +53,18 @@ public class J08_Stamina : TestWorld
 		Assert.Equal(3, StaminaManager.instance.staminaCount);
 		Host.Frame(5);
 		Assert.Equal(5, StaminaManager.instance.staminaCount);
+	}
+
+	[Fact]
+	public void TheTimerKeepsItsTimeAfterTheDeviceLanguageChanged()
+	{
+		Boot();
+		InCulture("th-TH", () => StaminaManager.instance.AddStamina(-1));
+		Host.Frame();
+		Restart();
+		Boot();
+		Host.Frame();
+		Assert.Equal(4, StaminaManager.instance.staminaCount);
+		Assert.InRange((StaminaManager.instance.recoverTime - DateTime.Now).TotalMinutes, 9, 10);
 	}
 }

@@ -21,7 +21,7 @@ public abstract partial class TestWorld
 		if (!PlayerPrefs.HasKey("FirstStartUp"))
 		{
 			// The tutorial was played today: LoadDate stored the first start-up, TutoriaPanel.Present the 0.
-			PlayerPrefs.SetString("FirstStartUp", DateTime.Today.ToString());
+			PlayerPrefs.SetString("FirstStartUp", DateTime.Today.ToString("s"));
 			SaveData.instance.Set("NeedTutorialKey", 0);
 		}
 		Host.SceneBuilder = name => { Scenes.Build(name); if (name == "Main") BuildMain(); };
@@ -42,7 +42,7 @@ public abstract partial class TestWorld
 	{
 		if (GameManager.instance == null) Boot();
 		SaveData.instance.SaveInt("ContinuousLoginNumKey", streak);
-		PlayerPrefs.SetString("PrevStartUpKey", day.ToString());
+		PlayerPrefs.SetString("PrevStartUpKey", day.ToString("s"));
 		PlayerPrefs.Save();
 		Restart();
 	}

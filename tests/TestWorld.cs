@@ -34,4 +34,12 @@ public abstract partial class TestWorld : IDisposable
 	}
 
 	protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+	/// <summary>Runs act with the device set to another language and region (culture).</summary>
+	protected static void InCulture(string name, Action act)
+	{
+		var was = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+		try { act(); } finally { System.Threading.Thread.CurrentThread.CurrentCulture = was; }
+	}
 }

@@ -45,7 +45,11 @@ public class EscapeManager : MonoBehaviour
                 PanelMaker panelMaker = null;
                 // Looked up on each press rather than cached, so it finds the PanelMaker of
                 // whichever scene is loaded.
-                panelMaker = GameObject.Find("PanelMaker").GetComponent<PanelMaker>();
+                GameObject panelMakerObject = GameObject.Find("PanelMaker");
+                if(panelMakerObject != null)
+                {
+                    panelMaker = panelMakerObject.GetComponent<PanelMaker>();
+                }
                 if(panelMaker != null)
                 {
                     // 開かれているパネルの数が一定数以上のときはパネルを開かない。

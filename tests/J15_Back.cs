@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class J15_Back : TestWorld
@@ -47,5 +48,23 @@ public class J15_Back : TestWorld
 		Restart();
 		Boot();
 		Assert.Equal(7, SaveData.instance.LoadInt("J15Key"));
+	}
+
+	[Fact]
+	public void EscapeInASceneWithoutPanelsStillOpensTheQuitPanelInTheNext()
+	{
+		Boot();
+		Host.Load(() => BackAndEscape());
+		Host.SceneBuilder = name => { if (name == "Main") new GameObject("PanelMaker", typeof(PanelMaker)); };
+		SceneManager.LoadScene("Game");
+		Host.Frame();
+		Host.SetKey(KeyCode.Escape, true);
+		Host.Frame();
+		Host.SetKey(KeyCode.Escape, false);
+		SceneManager.LoadScene("Main");
+		Host.Frame();
+		Host.SetKey(KeyCode.Escape, true);
+		Host.Frame();
+		Assert.NotNull(Open<EscapePanel>());
 	}
 }

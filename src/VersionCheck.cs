@@ -68,7 +68,7 @@ public class VersionCheck : MonoBehaviour {
                     yield break;
                 }
                 Debug.Log(Mathf.CeilToInt(www.progress * 100f));
-                yield return www;
+                yield return null;
             }
 
             if (!string.IsNullOrEmpty(www.error))

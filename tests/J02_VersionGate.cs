@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +36,19 @@ public class J02_VersionGate : TestWorld
 		Host.Frame(400);
 		Assert.Equal("First", ActiveScene);
 		Assert.True(GameObject.Find("ErrorCanvas(Clone)") != null);
+	}
+
+	[Fact]
+	public void AServerThatDoesNotAnswerShowsTheErrorCanvasAfterTenSeconds()
+	{
+		var server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		try
+		{
+			StartFromFirst("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/");
+			for (float end = Time.realtimeSinceStartup + 12f; Time.realtimeSinceStartup < end && GameObject.Find("ErrorCanvas(Clone)") == null; Thread.Sleep(15)) Host.Frame();
+			Assert.True(GameObject.Find("ErrorCanvas(Clone)") != null);
+		}
+		finally { server.Stop(); }
 	}
 }

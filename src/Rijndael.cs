@@ -88,6 +88,7 @@ public class Rijndael : MonoBehaviour
 		CryptoStream csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
 		csDecrypt.Read(resultArray, 0, resultArray.Length);
 
-		return System.Text.Encoding.UTF8.GetString(resultArray);
+		// Zero padding fills the last block with NULs; they are not part of the saved text.
+		return System.Text.Encoding.UTF8.GetString(resultArray).TrimEnd('\0');
 	}
 }

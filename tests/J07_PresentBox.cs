@@ -12,6 +12,20 @@ public class J07_PresentBox : TestWorld
 			nekoid = (NekoData.NekoId)id, reason = PresentData.REASON.REASON_MISSION, presentDate = DateTime.Now });
 	}
 
+	[Fact]
+	public void AGiftForAnotherReasonKeepsItsTextAndItsDayAcrossARestartInAnotherLanguage()
+	{
+		StartMain();
+		InCulture("th-TH", () => PresentStock.instance.AddPresent(new PresentData { kind = PresentData.KIND.PRESENT_FISH, presentNum = 5,
+			reason = PresentData.REASON.REASON_ELSE, elseReasonText = "Sorry", presentDate = DateTime.Today }));
+		Host.Frame();
+		Restart();
+		StartMain();
+		var gift = PresentStock.instance.GetPresentList().Single(p => p.reason == PresentData.REASON.REASON_ELSE);
+		Assert.Equal("Sorry", gift.GetPresentReasonText());
+		Assert.Equal(DateTime.Today, gift.presentDate);
+	}
+
 	static T Button<T>(string name, string child = null)
 	{
 		var t = GameObject.Find(name).transform;

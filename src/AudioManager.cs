@@ -190,17 +190,19 @@ public class AudioManager : MonoBehaviour {
 
 	IEnumerator FadeOutSound(AudioSource source,float fadeTime) {
 		float time = 0;
+		float startVolume = source.volume;
 		// 音量を徐々に下げる
 		while(time <= fadeTime) {
-			// The fade always starts from 1, not from the current volume. With fadeTime 2, the
-			// volume is 0.75 after 0.5 seconds.
-			float volume = Mathf.Lerp(1f, 0f, (time / fadeTime));
+			// The fade starts from the source's volume (the user's setting). With volume 1 and
+			// fadeTime 2, the volume is 0.75 after 0.5 seconds.
+			float volume = Mathf.Lerp(startVolume, 0f, (time / fadeTime));
 			source.volume = volume;
 			time += Time.deltaTime;
 			yield return null;
 		}
-		// The source keeps its lowered volume after stopping until a volume setter runs again.
+		// The source gets its volume back once stopped, so the next play is heard.
 		source.Stop();
+		source.volume = startVolume;
 	}
 
 	/// <summary>

@@ -47,6 +47,24 @@ public class J12_Options : TestWorld
 	}
 
 	[Fact]
+	public void AFadeOutStartsFromTheUsersVolumeAndTheNextPlayHasItBack()
+	{
+		var option = Open();
+		var home = GameObject.Find("AudioManager/BGM/01_home").GetComponent<AudioSource>();
+		AudioManager.instance.PlayBGM("01_home", true);
+		AudioManager.instance.Stop("01_home", 0.5f);
+		Host.Frame(40);
+		Assert.False(home.isPlaying);
+		Assert.Equal(1f, home.volume);
+
+		option.AudioControl();
+		AudioManager.instance.PlayBGM("01_home", true);
+		AudioManager.instance.Stop("01_home", 0.5f);
+		Host.Frame();
+		Assert.Equal(0f, home.volume);
+	}
+
+	[Fact]
 	public void HowToPlayOpensUnderPanelMakerHidesTheBannerAndPagesWithinItsBoards()
 	{
 		var option = Open();

@@ -108,6 +108,11 @@ public class AudioManager : MonoBehaviour {
 
 		//ループ再生状態
 		se.loop = isLoop;
+		// A one-shot ignores loop, so a looping sound plays on the source itself.
+		if (isLoop) {
+			se.Play();
+			return;
+		}
 		// PlayOneShot lets repeated calls overlap. A scale of 1 keeps the source volume set by
 		// SetAllSEVolume.
 		se.PlayOneShot(se.clip, 1f); //再生

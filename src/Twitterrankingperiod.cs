@@ -61,14 +61,14 @@ public class Twitterrankingperiod : EventBase
 
             // 終了時間情報をDateTime型に変換する
             DateTime dateEnd = new DateTime(endYear, endMonth, endDay);
-            dateEnd = dateEnd.AddHours(endHour);
+            dateEnd = dateEnd.AddHours(endHour).AddMinutes(-1);
             //曜日の文字を表示ようする
             string endtime = ChackWeekJa(dateEnd);
 
             Text PeriodText = TwitterRankingPlate.transform.Find("Period").gameObject.GetComponent<Text>();
-            // The end is shown as the minute before endHour. For example, endHour 12 prints
-            // 11:59まで.
-            PeriodText.text = dateStart.Month + "/" + dateStart.Day + starttime + dateStart.Hour + ":00~" + dateEnd.Month + "/" + dateEnd.Day + endtime + (dateEnd.Hour - 1) + ":59まで";
+            // The end is shown as the minute before endHour, with its day. For example, endHour 12
+            // prints 11:59まで, and endHour 0 23:59 of the day before.
+            PeriodText.text = dateStart.Month + "/" + dateStart.Day + starttime + dateStart.Hour + ":00~" + dateEnd.Month + "/" + dateEnd.Day + endtime + dateEnd.Hour + ":59まで";
 
         }
 
@@ -87,12 +87,12 @@ public class Twitterrankingperiod : EventBase
 
             // 終了時間情報をDateTime型に変換する
             DateTime dateEnd = new DateTime(endYearContinuity, endMonthContinuity, endDayContinuity);
-            dateEnd = dateEnd.AddHours(endHourContinuity);
+            dateEnd = dateEnd.AddHours(endHourContinuity).AddMinutes(-1);
             //曜日の文字を表示ようする
             string endtime = ChackWeekJa(dateEnd);
 
             Text PeriodText = TwitterRankingPlate.transform.Find("Period").gameObject.GetComponent<Text>();
-            PeriodText.text = dateStart.Month + "/" + dateStart.Day + starttime + dateStart.Hour + ":00~" + dateEnd.Month + "/" + dateEnd.Day + endtime + (dateEnd.Hour - 1) + ":59まで";
+            PeriodText.text = dateStart.Month + "/" + dateStart.Day + starttime + dateStart.Hour + ":00~" + dateEnd.Month + "/" + dateEnd.Day + endtime + dateEnd.Hour + ":59まで";
         }
     }
 

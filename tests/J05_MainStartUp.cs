@@ -64,4 +64,16 @@ public class J05_MainStartUp : TestWorld
 			Assert.Equal(days[1], SaveData.instance.LoadInt("ContinuousLoginNumKey"));
 		}
 	}
+
+	[Fact]
+	public void ARankingThatEndsAtMidnightShowsTheDayBeforeUntil2359()
+	{
+		StartMain();
+		var ranking = Get<Twitterrankingperiod>("EventManager/TwitterRanking");
+		ranking.endHour = 0;
+		EventManager.instance.ExcuteTwitterRanking(GameObject.Find("UICanvas/TwitterRankingPlate"));
+		var last = new DateTime(ranking.endYear, ranking.endMonth, ranking.endDay).AddDays(-1);
+		Assert.Contains("~" + last.Month + "/" + last.Day + "(", Get<Text>("Period").text);
+		Assert.EndsWith(")23:59まで", Get<Text>("Period").text);
+	}
 }

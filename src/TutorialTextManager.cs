@@ -50,7 +50,7 @@ public class TutorialTextManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Recomputed every frame. It is true while any entry in textObj is still fading.
+	/// Recomputed every frame. It is true while the shown text (nowtext) is still fading.
 	/// </summary>
 	public IEnumerator Loop()
 	{
@@ -59,12 +59,10 @@ public class TutorialTextManager : MonoBehaviour {
 			yield return null;
 
 			nowTextMessage = false;
-			foreach(GameObject text in textObj)
-			{	
-				if(text.GetComponent<TutorialText>().isFade)
-				{
-					nowTextMessage = true;
-				}
+			// The copy AppearanceText made is what fades; the textObj sources never do.
+			if(nowtext != null && CheckTextFade())
+			{
+				nowTextMessage = true;
 			}
 		}
 	}

@@ -35,7 +35,7 @@ public class SaveData : MonoBehaviour
     public const string SELECT_TOY_KEY           = "SelectToyKey";
     public const string FISH_NUM_KEY             = "FishNumKey";
     public const string NEKOCAN_NUM_KEY          = "NekoCanNumKey";
-    public const string PLAYACTIVE_NUM_KEY       = "NekoCanNumKey";
+    public const string PLAYACTIVE_NUM_KEY       = "PlayActiveNumKey";
     public const string GATYATICKET_NUM_KEY      = "GachaTicketNumKey";
     public const string CONTINUOUSLOGIN_NUM_KEY  = "ContinuousLoginNumKey";
     public const string DAILYMISSION_RECEIVE     = "DailyMissionReceive";

@@ -278,7 +278,8 @@ public class GameManager : MonoBehaviour
 
         //適当に加工
         rand *= second;
-        int randmod = UnityEngine.Random.Range(0, 1000000);
+        // From 1, so the remainder below never divides by zero.
+        int randmod = UnityEngine.Random.Range(1, 1000000);
 
         //余ったものが入る
         rand %= randmod;

@@ -129,8 +129,8 @@ public class PresentData : MonoBehaviour
 
     #region PublicMethod
     /// <summary>
-    /// A cat or toy whose ID is left at its ID_ALL or TOY_MAX default gets an empty label; other
-    /// kinds index kindText by enum value, so the two must stay in the same order.
+    /// A cat or toy whose ID is left at its ID_ALL or TOY_MAX default, or a gift with no kind, gets
+    /// an empty label; other kinds index kindText by enum value, so the two must stay in the same order.
     /// </summary>
     public string GetPresentCategoryText()
     {
@@ -150,7 +150,11 @@ public class PresentData : MonoBehaviour
             }
             return string.Empty;
         }
-        // kindText has five entries, so PRESENT_NO_KIND (index 5) would throw here.
+        else if (_kind == KIND.PRESENT_NO_KIND)
+        {
+            // kindText has five entries, none for PRESENT_NO_KIND (index 5).
+            return string.Empty;
+        }
         return kindText[(int)_kind] + "×" + presentNum;
     }
 

@@ -18,6 +18,7 @@ public class IDFactory : MonoBehaviour
 
         // byteが0でないバイト配列を生成する。
         rng.GetNonZeroBytes(buffer);
+        rng.Dispose();
 
         // byte配列をuintに変換する。
         var result = BitConverter.ToUInt32(buffer, 0);

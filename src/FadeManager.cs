@@ -207,6 +207,12 @@ public class FadeManager : MonoBehaviour {
 
         // IsFade reads true until Loop reaches its end alpha.
         this.isFade = true;
+        // A fade still running is stopped, and the new one starts from zero time.
+        if (this.loop != null)
+        {
+            StopCoroutine(this.loop);
+        }
+        this.currentTime = 0.0f;
         // The enumerator is kept so that Loop can stop itself by reference.
         this.loop = this.Loop(this.fadeTime,type);
         StartCoroutine(this.loop);
@@ -251,6 +257,11 @@ public class FadeManager : MonoBehaviour {
         }
 
         this.isFade = true;
+        if (this.loop != null)
+        {
+            StopCoroutine(this.loop);
+        }
+        this.currentTime = 0.0f;
         this.loop = this.Loop(this.fadeTime, type);
         StartCoroutine(this.loop);
     }

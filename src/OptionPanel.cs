@@ -107,6 +107,11 @@ public class OptionPanel : MonoBehaviour
         GameObject.Find("PanelMaker").GetComponent<PanelMaker>().CreatePanel(specificPanel,Vector2.zero);
         AudioManager.instance.PlaySE("01_decision");
         Debug.Log("特定商取引法による表記を開きます");
+
+        if(AdfurikunManager.instance.isShowBanner)
+        {
+            AdfurikunManager.instance.ShowBannerAd(false);
+        }
     }
     //問い合わせページを開く
     public void OpenSupport()

@@ -126,6 +126,8 @@ public class PresentStock : MonoBehaviour
                 dat.presentDate = datetime;
                 present.Add(dat);
             }
+            // Skipped entries hold no gift, so the flag follows what was loaded.
+            hasPresent = present.Count != 0;
             isSetUp = true;
         }
     }

@@ -21,7 +21,7 @@ public class AssetBundleDownloader : MonoBehaviour {
 
 	[SerializeField]
 	private string _urlToServer = string.Empty;
-	public string urlToServer{ get; private set; }
+	public string urlToServer{ get { return _urlToServer; } }
 
 	public bool isCompletedDownload { get; private set; }
 

@@ -70,6 +70,11 @@ public class ItemPresenter : MonoBehaviour
     /// </summary>
     void Update()
     {
+        // A presenter that Start destroys still gets this frame's Update, without a table.
+        if (presentDataTable == null)
+        {
+            return;
+        }
         if (IsOKToPresent() != true)
         {
             Debug.Log("プレゼントの準備ができてません");

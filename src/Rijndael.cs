@@ -59,6 +59,8 @@ public class Rijndael : MonoBehaviour
 		csEncrypt.FlushFinalBlock();
 
 		byte[] resultBytes = msEncrypt.ToArray();
+		csEncrypt.Dispose();
+		encryptor.Dispose();
 
 		return System.Convert.ToBase64String(resultBytes);
 	}
@@ -87,6 +89,8 @@ public class Rijndael : MonoBehaviour
 
 		CryptoStream csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
 		csDecrypt.Read(resultArray, 0, resultArray.Length);
+		csDecrypt.Dispose();
+		decryptor.Dispose();
 
 		// Zero padding fills the last block with NULs; they are not part of the saved text.
 		return System.Text.Encoding.UTF8.GetString(resultArray).TrimEnd('\0');

@@ -351,6 +351,10 @@ public class CapsuleManager : MonoBehaviour
 
         int cap = -1;
 
+        // Toys that reached 99 since the last check leave the tables first, so a capsule with
+        // nothing left to draw shows the limit panel instead of rerolling for ever.
+        GatyaTableChack();
+
         // Builds a code from the empty rarity tables so ChangeProbablyValue can know which tables
         // are sold out. For example, tables 0 and 1 empty give 3, and tables 0 and 2 empty give 4.
         for (int i = 0; i < capsuleData[(int)currentRarity].capsuleDataTable.Length; i++)
@@ -430,8 +434,8 @@ public class CapsuleManager : MonoBehaviour
             int CollectCount = CollectToyNum.instance.LoadToyNum(playData.toyID);   //獲得数
             int Max = ToyDataManager.instance.GetPlaythingMaxLevel(playData);      //Level5
 
-            // Rerolls until the toy is below its max level; this only ends if at least one toy in
-            // the table is still below its max.
+            // Rerolls until the toy is below its max level; GatyaTableChack above has taken the toys
+            // held 99 times out of the tables.
             while (Max <= CollectCount)
             {
                 Debug.Log("ひきなおし");

@@ -69,6 +69,21 @@ public class J22_Gacha : TestWorld
 	}
 
 	[Fact]
+	public void ADrawWhenEveryToyLeftReached99SinceTheScreenOpenedShowsTheLimitPanelAndTakesNoFish()
+	{
+		var button = StartGacha();
+		PlayerDataManager.instance.AddFish(NormalPrice);
+		foreach (var toy in new[] { 1, 2, 3 }) CollectToyNum.instance.ChangeToyNum((ToyData.ToyID)toy, 99);
+		button.OpenNormalGatyaPanel();
+		Host.Frame();
+		var draw = new System.Threading.Thread(Open<CapsulePlaythingButton>("MiddlePanelMaker").YesButton) { IsBackground = true };
+		draw.Start();
+		Assert.True(draw.Join(5000));
+		Assert.StartsWith("LimitGatyaPanel", Panel("PanelMaker").name);
+		Assert.Equal(NormalPrice, PlayerDataManager.instance.fishNum);
+	}
+
+	[Fact]
 	public void OddsPickTheTableAndTheAdBoostDoublesTheHigherTablesForOneDrawThreeTimesADay()
 	{
 		var button = StartGacha();

@@ -349,6 +349,12 @@ public class CapsuleManager : MonoBehaviour
         //現在のカプセルの値段
         int currentPrice = CapsulePlaythingPrice[(int)currentRarity];
 
+        // Without the price in hand there is no draw, so nothing is drawn that is not paid for.
+        if (!CheckCurrency(currentRarity, currentPrice))
+        {
+            return;
+        }
+
         int cap = -1;
 
         // Toys that reached 99 since the last check leave the tables first, so a capsule with

@@ -69,6 +69,21 @@ public class J22_Gacha : TestWorld
 	}
 
 	[Fact]
+	public void ASecondYesBeforeTheRevealLoadsDrawsNothingWithoutThePrice()
+	{
+		var button = StartGacha();
+		PurchasableCurrencyManager.instance.AddCurrency(RarePrice);
+		button.OpenRareGatyaPanel();
+		Host.Frame();
+		var yes = Open<CapsulePlaythingButton>("MiddlePanelMaker");
+		yes.YesButton();
+		yes.YesButton();
+		Host.Frame(2);
+		Assert.Equal(0, PurchasableCurrencyManager.instance.currencyCount);
+		Assert.Equal(1, Owned(3));
+	}
+
+	[Fact]
 	public void ADrawWhenEveryToyLeftReached99SinceTheScreenOpenedShowsTheLimitPanelAndTakesNoFish()
 	{
 		var button = StartGacha();

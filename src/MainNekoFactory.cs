@@ -247,11 +247,11 @@ public class MainNekoFactory : MonoBehaviour {
                             break;
                     }
 
-                    // This check runs inside the condition loop, so once count reaches the
-                    // condition total a rare cat can be added again on each later pass; the list
-                    // may hold the same id more than once.
+                    // Counts only rise, so once count reaches the condition total the cat is added
+                    // and the remaining conditions are skipped; each rare cat is listed once.
                     if (count >= nekoApprearance.nekoApprearanceEmergenceStart.Length) {
                         parkRareNekolist.Add(nekoData.nekoId);
+                        break;
                     }
                 }
 

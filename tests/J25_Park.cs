@@ -52,4 +52,17 @@ public class J25_Park : TestWorld
 		Host.Frame();
 		Assert.Equal("PlaythingCapsule", ActiveScene);
 	}
+
+	[Fact]
+	public void ARareCatWhoseConditionsAreMetBeforeTheLastOneVisitsTheOverviewOnce()
+	{
+		var park = StartPark();
+		var cat = NekoDataManager.instance.NekoDataObj[2];
+		Host.Set(cat.GetComponent<NekoData>(), "_nekoRarity", NekoData.NekoRarity.NEKO_RERA);
+		Host.Set(cat.GetComponent<NekoApprearance>(), "_NekoApprearanceEmergenceStart", new[] {
+			NekoApprearance.NekoApprearanceEmergenceStart.FIRST_GET, NekoApprearance.NekoApprearanceEmergenceStart.PARK_TOY_POINT });
+		park.DeleteUICanvas();
+		Host.Frame(61);
+		Assert.Equal(1, GameObject.Find("BGCanvas/Park/Pool").transform.childCount);
+	}
 }

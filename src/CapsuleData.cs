@@ -57,12 +57,12 @@ public class CapsuleData : MonoBehaviour
 			switch (flag) 
 			{
 			// With the boost, slots 1 and 2 double and slot 0 takes the rest of 100. For example,
-			// 20 and 10 become 40 and 20, leaving 40. This works on the current percents, so it
-			// needs them to be set beforehand.
+			// 20 and 10 become 40 and 20, leaving 40. It starts from the capsule's own percents,
+			// so an earlier boost or fixed mode does not add up.
 			case -1:
 				if (iszone) {
-					probablityPercent[1] *= 2;
-					probablityPercent[2] *= 2;
+					probablityPercent[1] = rareProbability[1] * 2;
+					probablityPercent[2] = rareProbability[2] * 2;
 					probablityPercent [0] = 100f - (probablityPercent[1] + probablityPercent[2]);
 				} else {
 				//ノーマルガチャなので変更はなしで
@@ -128,8 +128,8 @@ public class CapsuleData : MonoBehaviour
 			{
 			case -1:
 				if (iszone) {
-					probablityPercent[1] *= 2;
-					probablityPercent[2] *= 2;
+					probablityPercent[1] = rareProbability[1] * 2;
+					probablityPercent[2] = rareProbability[2] * 2;
 					probablityPercent [0] = 100f - (probablityPercent[1] + probablityPercent[2]);
 				} else {
 				//ノーマルガチャなので変更はなしで

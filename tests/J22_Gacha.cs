@@ -117,6 +117,9 @@ public class J22_Gacha : TestWorld
 		normal.ChangeProbablyValue(0, -1);
 		Assert.Equal(new[] { 20f, 40f, 40f }, odds());
 		Assert.False(AdfurikunManager.instance.ProbabilityDoubledFlag);
+		AdfurikunManager.instance.ProbabilityDoubledFlag = true;
+		normal.ChangeProbablyValue(0, -1);
+		Assert.Equal(new[] { 20f, 40f, 40f }, odds());
 		normal.ChangeProbablyValue(0, -1);
 		Assert.Equal(new[] { 60f, 20f, 20f }, odds());
 		// Table 0 sold out: 0/90/10, boosted 0/80/20.

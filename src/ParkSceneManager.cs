@@ -941,6 +941,8 @@ public class ParkSceneManager : MonoBehaviour {
             HeaderBackButtom.SetActive(true);
 
             Signboard.SetActive(true);
+            // Swipes in overview mode change the area without touching the signboard.
+            Signboard.GetComponent<Image>().sprite = SignBoardImage[(int)parkNum];
 
             IsOverLooking = false;
 

@@ -38,6 +38,7 @@ public class J25_Park : TestWorld
 		Assert.Equal(new Vector3(-ParkAreas[2].x, -ParkAreas[1].y), area.localPosition);
 		park.DeleteUICanvas();
 		Assert.True(Arrow("UnderButton") && Arrow("LeftButton") && !Arrow("UpButton") && !Arrow("RightButton"));
+		Assert.Equal("Area4", GameObject.Find("UICanvas/Signboard").GetComponent<Image>().sprite.name);
 
 		var zoom = Object.FindObjectOfType<ZoomCameraInPark>();
 		Assert.True(zoom.ZoomOut());

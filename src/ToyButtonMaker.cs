@@ -115,11 +115,12 @@ public class ToyButtonMaker : ButtonMaker
         //Toyデータに違いがあった場合
         if (toyData.toyID != toyDictionary.toyData.toyID){
 
-            // selectToyButton is only set to the new button when one was already recorded.
+            // The previous selection, when one is recorded, is enabled again; the pressed button
+            // is recorded either way.
             if (selectToyButton != null) {
                 selectToyButton.GetComponent<ToyButton>().SetInteractable(true);
-                selectToyButton = obj;
             }
+            selectToyButton = obj;
             
             //ボタンを押せなくする
             obj.GetComponent<ToyButton>().SetInteractable(false);

@@ -50,4 +50,20 @@ public class J23_ToyDictionary : TestWorld
 		Assert.Equal(ToyData.ToyID.TOY_NONE, slot.GetComponent<ToyData>().toyID);
 		Assert.Equal("NoToy", slot.GetComponent<ToyData>().toyimage.sprite.name);
 	}
+
+	[Fact]
+	public void WithThePlacedToyFilteredOutOnlyTheLastPressedToyStaysLocked()
+	{
+		Boot();
+		SaveData.instance.SaveInt("ParkToysToy1", 2);
+		StartPark();
+		var dictionary = TapToy1();
+		dictionary.GetComponentInChildren<ToyDictionaryButton>().PushPageChange((int)NPlaything.RARITY.RARITY_ONE);
+		Host.Frame();
+		var buttons = dictionary.GetComponentsInChildren<ToyButton>();
+		buttons[0].PushButton();
+		buttons[1].PushButton();
+		Assert.True(buttons[0].GetComponent<Button>().interactable);
+		Assert.False(buttons[1].GetComponent<Button>().interactable);
+	}
 }

@@ -79,6 +79,11 @@ public class NekoDictionaryDatail : MonoBehaviour
             this.charisma.text = string.Empty;
             this.leaderSkill.text = string.Empty;
             this.leaderSkillDescription.text = string.Empty;
+            this.speed2.text = string.Empty;
+            this.stamina2.text = string.Empty;
+            this.charisma2.text = string.Empty;
+            this.SubSkill.text = string.Empty;
+            this.SubSkillDescription.text = string.Empty;
             this.NatukiGage.SetActive(false);
             this.NatukiGageBase.SetActive(false);
             this.nekoLuckLevel.text = string.Empty;

@@ -33,6 +33,22 @@ public class J24_CatDictionary : TestWorld
 	}
 
 	[Fact]
+	public void ANeverBefriendedCatShownAfterAFriendKeepsNoneOfItsStatsOrSubSkill()
+	{
+		var main = StartMain();
+		Host.Set(main, "nekoDictionaryPanel", CatDictionaryPanel());
+		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_002);
+		main.CreateDictionaryPanel();
+		Host.Frame();
+		var dictionary = Open<NekoDictionary>("MiddlePanelMaker");
+		var buttons = dictionary.GetComponentsInChildren<NekoButton>();
+		buttons[1].PushButton();
+		buttons[2].PushButton();
+		Assert.All(new[] { "speed2", "stamina2", "charisma2", "SubSkill", "SubSkillDescription" },
+			t => Assert.Equal("", dictionary.transform.Find("NekoDictionaryDatail/" + t).GetComponent<Text>().text));
+	}
+
+	[Fact]
 	public void InTheParkOwnedCatsToggleUpToTheLimitAndTheChangeButtonSavesThemAsParkCats()
 	{
 		var park = StartPark();

@@ -54,12 +54,14 @@ public class NekoButtonMaker : ButtonMaker
                 selectNekoButton = newButton;
                 pageScrollCs.CursulPageAwake(i);
             }
-            // At tutorial stage 14 ID_NEKO_031 is preselected instead; being later, it overrides
-            // the player's cat.
+            // At tutorial stage 14 ID_NEKO_031 is preselected instead; being later, it takes over
+            // from the player's cat, whose button is enabled again so only one stays locked.
             if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_14)
             {
                 if (dat.nekoId == NekoData.NekoId.ID_NEKO_031)
                 {
+                    if (selectNekoButton != null)
+                        selectNekoButton.GetComponent<NekoButton>().SetInteractable(true);
                     nekoButton.SetInteractable(false);
                     selectNekoButton = newButton;
                     pageScrollCs.CursulPageAwake(i);

@@ -442,8 +442,8 @@ public class MainNekoMotion : MonoBehaviour
             //　右の画面端にきたら反転右用
             if (gameObject.transform.position.x >= 11)
             {
-                // x is clamped to ±11 and reversed. y is only reversed beyond ±8 without a clamp,
-                // so it can flip every frame while outside.
+                // x is clamped to ±11 and reversed, and y likewise to ±8 below, so a cat past an
+                // edge turns back once instead of flipping every frame.
                 Vector3 hikaku = new Vector3( 11 , gameObject.transform.position.y , gameObject.transform.position.z);
                 gameObject.transform.position = hikaku;
                 direction.x = -direction.x;
@@ -459,6 +459,8 @@ public class MainNekoMotion : MonoBehaviour
             //　上と下の画面端にきたら反転
             if (gameObject.transform.position.y > 8 || gameObject.transform.position.y < -8)
             {
+                Vector3 hikaku = new Vector3( gameObject.transform.position.x , Mathf.Clamp(gameObject.transform.position.y, -8, 8) , gameObject.transform.position.z);
+                gameObject.transform.position = hikaku;
                 direction.y = -direction.y;
             }
         }

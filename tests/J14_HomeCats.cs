@@ -51,6 +51,19 @@ public class J14_HomeCats : TestWorld
 		Assert.False(bubble.activeSelf);
 	}
 
+	[Fact]
+	public void ACatPastTheTopEdgeTurnsBackDown()
+	{
+		var cat = Spawn(1, 1, 0)[0];
+		var motion = cat.GetComponent<MainNekoMotion>();
+		Host.Frame();
+		motion.FirstAngle = false;
+		motion.direction = new Vector2(0, 1);
+		cat.transform.position = new Vector3(0, 8.5f);
+		Host.Frame(60);
+		Assert.InRange(cat.transform.position.y, -8f, 7f);
+	}
+
 	/// <summary>A press at the screen's centre, where the main camera and the player's cat are.</summary>
 	static void Tap()
 	{

@@ -73,7 +73,9 @@ public class HaveToyNumManager : MonoBehaviour
     /// </summary>
     public void DestroyList()
     {
-        list.Clear();
+        if( list != null ){
+            list.Clear();
+        }
         list = null;
     }
 

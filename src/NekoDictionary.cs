@@ -174,6 +174,7 @@ public class NekoDictionary : BackButton
             ParkSceneManager mySceneManager = GameObject.Find("ParkSceneManager").GetComponent<ParkSceneManager>();
 
             mySceneManager.ChangePark();
+            Destroy(gameObject);
         }
         else
         {

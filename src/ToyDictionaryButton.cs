@@ -32,7 +32,7 @@ public class ToyDictionaryButton : MonoBehaviour
             pageScrollCs.BackArrow.SetActive(false);
 
         }
-        else if(pageScrollCs.pageIndex == -pageScrollCs.sizehikaku){
+        if(pageScrollCs.pageIndex == -pageScrollCs.sizehikaku){
             pageScrollCs.NextArrow.SetActive(false);
         }
 

@@ -401,9 +401,9 @@ public class MainNekoMotion : MonoBehaviour
         //　初回の角度取得
         if (FirstAngle)
         {
-            // The integer Random.Range excludes its max, so each component is -1 or 0. A (0,0)
+            // The integer Random.Range excludes its max, so each component is -1, 0 or 1. A (0,0)
             // result makes Atan2 return 0, which faces right.
-            direction = new Vector2(Random.Range(-1, 1), Random.Range(-1, 1));
+            direction = new Vector2(Random.Range(-1, 2), Random.Range(-1, 2));
             FirstAngle = false;
         }
 
@@ -617,7 +617,7 @@ public class MainNekoMotion : MonoBehaviour
         //　初回の角度取得
         if (FirstAngle)
         {
-            direction = new Vector2(Random.Range(-1, 1), Random.Range(-1, 1));
+            direction = new Vector2(Random.Range(-1, 2), Random.Range(-1, 2));
             FirstAngle = false;
         }
 

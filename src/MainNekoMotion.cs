@@ -401,9 +401,9 @@ public class MainNekoMotion : MonoBehaviour
         //　初回の角度取得
         if (FirstAngle)
         {
-            // The integer Random.Range excludes its max, so each component is -1 or 0. A (0,0)
+            // The integer Random.Range excludes its max, so each component is -1, 0 or 1. A (0,0)
             // result makes Atan2 return 0, which faces right.
-            direction = new Vector2(Random.Range(-1, 1), Random.Range(-1, 1));
+            direction = new Vector2(Random.Range(-1, 2), Random.Range(-1, 2));
             FirstAngle = false;
         }
 
@@ -442,8 +442,8 @@ public class MainNekoMotion : MonoBehaviour
             //　右の画面端にきたら反転右用
             if (gameObject.transform.position.x >= 11)
             {
-                // x is clamped to ±11 and reversed. y is only reversed beyond ±8 without a clamp,
-                // so it can flip every frame while outside.
+                // x is clamped to ±11 and reversed, and y likewise to ±8 below, so a cat past an
+                // edge turns back once instead of flipping every frame.
                 Vector3 hikaku = new Vector3( 11 , gameObject.transform.position.y , gameObject.transform.position.z);
                 gameObject.transform.position = hikaku;
                 direction.x = -direction.x;
@@ -459,6 +459,8 @@ public class MainNekoMotion : MonoBehaviour
             //　上と下の画面端にきたら反転
             if (gameObject.transform.position.y > 8 || gameObject.transform.position.y < -8)
             {
+                Vector3 hikaku = new Vector3( gameObject.transform.position.x , Mathf.Clamp(gameObject.transform.position.y, -8, 8) , gameObject.transform.position.z);
+                gameObject.transform.position = hikaku;
                 direction.y = -direction.y;
             }
         }
@@ -615,7 +617,7 @@ public class MainNekoMotion : MonoBehaviour
         //　初回の角度取得
         if (FirstAngle)
         {
-            direction = new Vector2(Random.Range(-1, 1), Random.Range(-1, 1));
+            direction = new Vector2(Random.Range(-1, 2), Random.Range(-1, 2));
             FirstAngle = false;
         }
 

@@ -69,6 +69,36 @@ public class J22_Gacha : TestWorld
 	}
 
 	[Fact]
+	public void ASecondYesBeforeTheRevealLoadsDrawsNothingWithoutThePrice()
+	{
+		var button = StartGacha();
+		PurchasableCurrencyManager.instance.AddCurrency(RarePrice);
+		button.OpenRareGatyaPanel();
+		Host.Frame();
+		var yes = Open<CapsulePlaythingButton>("MiddlePanelMaker");
+		yes.YesButton();
+		yes.YesButton();
+		Host.Frame(2);
+		Assert.Equal(0, PurchasableCurrencyManager.instance.currencyCount);
+		Assert.Equal(1, Owned(3));
+	}
+
+	[Fact]
+	public void ADrawWhenEveryToyLeftReached99SinceTheScreenOpenedShowsTheLimitPanelAndTakesNoFish()
+	{
+		var button = StartGacha();
+		PlayerDataManager.instance.AddFish(NormalPrice);
+		foreach (var toy in new[] { 1, 2, 3 }) CollectToyNum.instance.ChangeToyNum((ToyData.ToyID)toy, 99);
+		button.OpenNormalGatyaPanel();
+		Host.Frame();
+		var draw = new System.Threading.Thread(Open<CapsulePlaythingButton>("MiddlePanelMaker").YesButton) { IsBackground = true };
+		draw.Start();
+		Assert.True(draw.Join(5000));
+		Assert.StartsWith("LimitGatyaPanel", Panel("PanelMaker").name);
+		Assert.Equal(NormalPrice, PlayerDataManager.instance.fishNum);
+	}
+
+	[Fact]
 	public void OddsPickTheTableAndTheAdBoostDoublesTheHigherTablesForOneDrawThreeTimesADay()
 	{
 		var button = StartGacha();
@@ -87,6 +117,9 @@ public class J22_Gacha : TestWorld
 		normal.ChangeProbablyValue(0, -1);
 		Assert.Equal(new[] { 20f, 40f, 40f }, odds());
 		Assert.False(AdfurikunManager.instance.ProbabilityDoubledFlag);
+		AdfurikunManager.instance.ProbabilityDoubledFlag = true;
+		normal.ChangeProbablyValue(0, -1);
+		Assert.Equal(new[] { 20f, 40f, 40f }, odds());
 		normal.ChangeProbablyValue(0, -1);
 		Assert.Equal(new[] { 60f, 20f, 20f }, odds());
 		// Table 0 sold out: 0/90/10, boosted 0/80/20.

@@ -38,6 +38,7 @@ public class J25_Park : TestWorld
 		Assert.Equal(new Vector3(-ParkAreas[2].x, -ParkAreas[1].y), area.localPosition);
 		park.DeleteUICanvas();
 		Assert.True(Arrow("UnderButton") && Arrow("LeftButton") && !Arrow("UpButton") && !Arrow("RightButton"));
+		Assert.Equal("Area4", GameObject.Find("UICanvas/Signboard").GetComponent<Image>().sprite.name);
 
 		var zoom = Object.FindObjectOfType<ZoomCameraInPark>();
 		Assert.True(zoom.ZoomOut());
@@ -51,5 +52,18 @@ public class J25_Park : TestWorld
 		park.ChageBilling();
 		Host.Frame();
 		Assert.Equal("PlaythingCapsule", ActiveScene);
+	}
+
+	[Fact]
+	public void ARareCatWhoseConditionsAreMetBeforeTheLastOneVisitsTheOverviewOnce()
+	{
+		var park = StartPark();
+		var cat = NekoDataManager.instance.NekoDataObj[2];
+		Host.Set(cat.GetComponent<NekoData>(), "_nekoRarity", NekoData.NekoRarity.NEKO_RERA);
+		Host.Set(cat.GetComponent<NekoApprearance>(), "_NekoApprearanceEmergenceStart", new[] {
+			NekoApprearance.NekoApprearanceEmergenceStart.FIRST_GET, NekoApprearance.NekoApprearanceEmergenceStart.PARK_TOY_POINT });
+		park.DeleteUICanvas();
+		Host.Frame(61);
+		Assert.Equal(1, GameObject.Find("BGCanvas/Park/Pool").transform.childCount);
 	}
 }

@@ -11,7 +11,7 @@ public class NextButton : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if(testResult)
+        if(!testResult)
             gameManagerCs = GameObject.Find("GameManager").GetComponent<GameManager>();
 
         resultManager = GameObject.Find("ResultManager").GetComponent<ResultManager>();

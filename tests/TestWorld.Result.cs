@@ -89,7 +89,7 @@ public abstract partial class TestWorld
 			return movie;
 		}));
 		UI("SkipButton", canvas, typeof(Button), typeof(SkipButton));
-		UI("NextButton", canvas, typeof(Button), typeof(NextButton)).GetComponent<NextButton>().testResult = true;
+		UI("NextButton", canvas, typeof(Button), typeof(NextButton));
 
 		var factory = new GameObject("ResultNekoFactory").AddComponent<ResultNekoFactory>();
 		factory.NekoDataObj = Host.Prefab(() => new GameObject("ResultNeko", typeof(SpriteRenderer), typeof(Animator), typeof(ResultNekoMotion)));

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Drives the result screen as a per-frame state machine: each count-up stage ticks its number by
-/// one per frame, waits modeMoveTime seconds once it reaches the final value, then hands over to
+/// one per frame (the score faster), waits modeMoveTime seconds at the final value, then hands over to
 /// the next stage. Setting skipFlag during any count-up jumps straight to the title stage.
 /// </summary>
 public class ResultManager : MonoBehaviour{
@@ -371,9 +371,9 @@ public class ResultManager : MonoBehaviour{
 	//スコア
 	void ResultScoreNum () {
 		if(moveScoreNum < lastScoreNum){			
-			// The score rises by only one per frame, so a large score takes that many frames
-			// unless skipped.
-			moveScoreNum += COUNT_UP_NUM_1;
+			// The score rises by one plus a hundredth of the final score per frame, stopping at the
+			// final score, so even a large score is counted up in about 100 frames.
+			moveScoreNum = System.Math.Min(moveScoreNum + COUNT_UP_NUM_1 + lastScoreNum / 100, lastScoreNum);
 			
 			if (skipFlag) {
 				moveScoreNum = lastScoreNum;

@@ -7,16 +7,16 @@ public class J20_Result : TestWorld
 	public void ANewBestIsSavedAndShownALowerOneIsNotAndNextReturnsToMain()
 	{
 		ResultDevice();
-		var rm = ToResult(cats: 12, score: 150, fish: 0, clear: 1, seconds: 40);
+		var rm = ToResult(cats: 12, score: 150000, fish: 0, clear: 1, seconds: 40);
 		for (int i = 0; i < 2000 && !rm.EndFlag; i++) ResultFrames(1);
 		Assert.True(rm.EndFlag);
 		Assert.Equal(13, Object.FindObjectsOfType<ResultNekoMotion>().Length);
-		Assert.Equal(new long[] { 12, 150, 0, 1, 40 }, new[] { Shown(rm.resultCatNumber), Shown(rm.resultScoreNumber),
+		Assert.Equal(new long[] { 12, 150000, 0, 1, 40 }, new[] { Shown(rm.resultCatNumber), Shown(rm.resultScoreNumber),
 			Shown(rm.resultFishNumber), Shown(rm.resultClearNumber), Shown(rm.resultSecondsNumber) });
 		Assert.Equal("Title3", GameObject.Find("ResultTitle").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Assert.True(GameObject.Find("NewScore") != null);
 		Assert.Equal(12, SaveData.instance.LoadInt("HighScoreNekoKey"));
-		Assert.Equal(150, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
+		Assert.Equal(150000, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
 		Assert.Equal(40, SaveData.instance.LoadInt("HighScrePlayTimeKey"));
 		Assert.Equal(2, SaveData.instance.LoadInt("HighScoreRankKey"));
 
@@ -33,7 +33,7 @@ public class J20_Result : TestWorld
 		Assert.Equal(12, Shown(rm.resultBestNekoNum));
 		Assert.True(GameObject.Find("NewScore") == null);
 		Assert.Equal(12, SaveData.instance.LoadInt("HighScoreNekoKey"));
-		Assert.Equal(150, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
+		Assert.Equal(150000, long.Parse(SaveData.instance.LoadString("HighScoreKey")));
 		Assert.Equal(50, SaveData.instance.LoadInt("HighScrePlayTimeKey"));
 		Assert.Equal(14, SaveData.instance.LoadInt("HighScoreTotalNekoKey"));
 	}

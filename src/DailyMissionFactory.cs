@@ -14,8 +14,8 @@ public class DailyMissionFactory : MonoBehaviour
 	List<int> missionId;
 
 	/// <summary>
-	/// Draws one mission per difficulty from a pool of IDs 0..count-1, so count must be at least
-	/// three and no larger than the DailyMissionData array. The three picks are then saved.
+	/// Draws one mission per difficulty from a pool of every ID of the DailyMissionData array, so
+	/// the array must hold at least three and count must be three. The three picks are then saved.
 	/// </summary>
 	public List<DailyMissionData> CreateDailyMission(int count)
 	{
@@ -23,7 +23,7 @@ public class DailyMissionFactory : MonoBehaviour
 		missionId = new List<int> ();
 		// Each ID enters the pool once, and a drawn ID is removed, so one day never holds the same
 		// mission twice.
-		for (int i = 0; i < missionCount; ++i) {
+		for (int i = 0; i < DailyMissionData.Length; ++i) {
 			int num = i;
 			missionId.Add (num);
 		}

@@ -245,8 +245,8 @@ public class DailyMissonManager : MonoBehaviour {
 
 			// 対象を判定
 			switch (cat) {
-			// Category values are cast to int: 0 is cats, 1 is fish, 2 is score. The cat log lines
-			// say metres, but they compare the cat total.
+			// Category values are cast to int: 0 is cats, 1 is fish, 2 is score, 3 is hearts consumed.
+			// The cat log lines say metres, but they compare the cat total.
 			case 0:
 				Debug.Log ("要求距離:" + require + "m");
 				Debug.Log ("累計距離:" + nekoGetNum + "m");
@@ -261,6 +261,9 @@ public class DailyMissonManager : MonoBehaviour {
 				Debug.Log ("要求スコア:" + require + "点");
 				Debug.Log ("累計スコア:" + getScore + "点");
 				isClear = require <= getScore;
+				break;
+			case 3:
+				isClear = require <= dailyHeart;
 				break;
 			case -1:
 				Debug.LogError ("ミッション情報が保存されていません");

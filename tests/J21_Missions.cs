@@ -75,6 +75,32 @@ public class J21_Missions : TestWorld
 	}
 
 	[Fact]
+	public void NewDaysDrawFromTheWholeTableAHeartMissionClearsAndWeeklyCatsClear()
+	{
+		StartMain();
+		var heartCategory = Mission.REQUIRE_CATEGORY.MISSION_HEART_CONSUME;
+		Host.Set(Daily.GetComponent<DailyMissionFactory>(), "DailyMissionData", new[] {
+			new DailyMissionData { requireCategory = Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO, requireEasy = 10, requireNarmal = 30, requireDifficult = 60 },
+			new DailyMissionData { requireCategory = Mission.REQUIRE_CATEGORY.MISSION_GET_FISH, requireEasy = 20, requireNarmal = 50, requireDifficult = 100 },
+			new DailyMissionData { requireCategory = Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE, requireEasy = 1000, requireNarmal = 5000, requireDifficult = 20000 },
+			new DailyMissionData { requireCategory = heartCategory, requireEasy = 2, requireNarmal = 3, requireDifficult = 5 } });
+		for (int day = 0; day < 50 && !Daily.todayMissionData.Any(m => m.requireCategory == heartCategory); day++)
+			Daily.InitDailymission();
+		var heart = Daily.todayMissionData.Single(m => m.requireCategory == heartCategory);
+		int require = new[] { heart.requireEasy, heart.requireNarmal, heart.requireDifficult }[(int)heart.difficulty];
+		for (int run = 0; run < require; run++)
+		{
+			Assert.False(heart.IsClear);
+			Run(0);
+		}
+		Assert.True(heart.IsClear);
+
+		Assert.False(Weekly.weeklyMissionData[0].IsClear);
+		Run(100);
+		Assert.True(Weekly.weeklyMissionData[0].IsClear);
+	}
+
+	[Fact]
 	public void LimitedMissionsCountOnlyRunsWithTheEventCatWhileTheEventIsOn()
 	{
 		StartMain();

@@ -378,13 +378,13 @@ public class LimitMissionManager : MonoBehaviour
     public void CheckClearMission()
     {
         var checknum = 0;
-        // isClear is not reset per mission, so a category not in the switch keeps the previous
-        // mission's result.
+        // isClear is reset per mission, so a category not in the switch never clears.
         bool isClear = false;
 
         for (int i = 0; i < factory.missionCount; i++)
         {
             checknum = todayMissionData[i].require;
+            isClear = false;
 
             switch (todayMissionData[i].requireCategory)
             {
@@ -418,7 +418,7 @@ public class LimitMissionManager : MonoBehaviour
                     break;
             }
 
-            if (isClear)
+            if (isClear && !todayMissionData[i].IsClear)
             {
                 todayMissionData[i].IsClear = true;
                 SaveData.instance.Set("LimitMission:[" + i + "]IsClear", 1);

@@ -256,9 +256,8 @@ public class WeeklyMissionManager : MonoBehaviour
                     break;
             }
 
-            // IsClear is not checked first, so every check that finds the total met sets the flag
-            // again and calls ProceedNextMission again.
-            if(ClearFlag){//クリア処理
+            // A mission already cleared is skipped, so ProceedNextMission runs once per mission.
+            if(ClearFlag && !weeklyMissionData[i].IsClear){//クリア処理
                 //数が目標値以上であれば達成フラグを立てる
                 weeklyMissionData[i].IsClear = true; 
                 SaveData.instance.Set("WeeklyMission:[" + i + "]IsClear", 1, false); //クリア記録

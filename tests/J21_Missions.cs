@@ -113,5 +113,7 @@ public class J21_Missions : TestWorld
 		limit.ReflectPlayResult(50, 20, 100, 1, 60, 0, 0);
 		Assert.Equal(new[] { true, false, false }, limit.todayMissionData.Select(m => m.IsClear));
 		Assert.Equal(1, limit.nowMissionNum);
+		limit.ReflectPlayResult(1, 20, 100, 1, 60, 0, 0);
+		Assert.Equal(1, limit.nowMissionNum);
 	}
 }

@@ -43,8 +43,8 @@ public class DestroyArea : MonoBehaviour
         {
             yield return null;
 
-            // From the second frame the size no longer follows zoom: always 75 by 37.5.
-            DestoroyCollider.size = objectSize * 5.0f * 5.0f;
+            // Each frame the size follows zoom, as in Start.
+            DestoroyCollider.size = objectSize * zoomCamera2D.size * 5.0f;
         }
     }
 

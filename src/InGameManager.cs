@@ -70,6 +70,7 @@ public class InGameManager : MonoBehaviour
 
     public int releaseNekoNum { get; set; }
     private long _score;                                         //現在のスコア
+    private float scoreFraction;                                 //次のフレームに持ち越すスコアの端数
     public long score
     {
         get
@@ -629,9 +630,11 @@ public class InGameManager : MonoBehaviour
             CompensationScore = 0;
         }
         //秒間の猫数の変動分
-        float value = 100.0f * ((NekoList.Count - 1)) * Time.deltaTime;
+        float value = 100.0f * ((NekoList.Count - 1)) * Time.deltaTime + scoreFraction;
 
         score += (long)value;
+        // The fraction left is carried to the next frame, so the rate does not depend on the frame rate.
+        scoreFraction = value - (long)value;
     }
 
 

@@ -52,7 +52,8 @@ public class ZoomCamera2D : MonoBehaviour
             cameraSize = 3.0f;
         }
 
-        if (cameraSize == size)
+        // Within one step of the target the size stays, so it does not flip around it.
+        if (Mathf.Abs(cameraSize - size) < sizeChange)
         {
 
         }

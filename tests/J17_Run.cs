@@ -40,4 +40,27 @@ public class J17_Run : TestWorld
 		Assert.Equal(1, CollectNekoNumManager.instance.LoadNekoNum(caught));
 		Assert.Equal(1, CollectNekoNumManager.instance.LoadNekoNatuki(NekoData.NekoId.ID_NEKO_001));
 	}
+
+	[Fact]
+	public void TwoCaughtCatsScoreTwoHundredASecondAndTheViewAndItsAreaWidenToASteadySize()
+	{
+		var run = StartRun();
+		Get<MissionFactory>("MissionFactory").On = false;
+		var area = new GameObject("DestroyArea", typeof(BoxCollider2D), typeof(DestroyArea));
+		area.GetComponent<DestroyArea>().Player = GameObject.Find("PlayerNeko");
+		Touch(Stray());
+		Host.Frame();
+		Touch(Stray());
+		Host.Frame();
+		long score = run.score;
+		Host.Frame(60);
+		Assert.InRange(run.score - score, 199, 201);
+
+		var camera = Camera.main;
+		float size = camera.orthographicSize;
+		Host.Frame();
+		Assert.Equal(size, camera.orthographicSize);
+		Assert.InRange(size, 5.4f, 5.42f);
+		Assert.Equal(3f * 5f * size, area.GetComponent<BoxCollider2D>().size.x, 3);
+	}
 }

@@ -860,7 +860,7 @@ public class NekoMotion : MonoBehaviour
                 NekoCtrclingUpdate();
                 break;
             case NekoData.NekoState.NEKOSTATE_GETAWAY:
-                NekoCtrclingUpdate();
+                NekoGetawayUpdate();
                 break;
             case NekoData.NekoState.NEKOSTATE_PLUNGING:
                 NekoPlungingUpdate();

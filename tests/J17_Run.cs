@@ -42,25 +42,35 @@ public class J17_Run : TestWorld
 	}
 
 	[Fact]
-	public void TwoCaughtCatsScoreTwoHundredASecondAndTheViewAndItsAreaWidenToASteadySize()
+	public void WithTwoCaughtCatsTheViewAndItsAreaWidenToASteadySize()
 	{
-		var run = StartRun();
-		Get<MissionFactory>("MissionFactory").On = false;
+		StartRun();
 		var area = new GameObject("DestroyArea", typeof(BoxCollider2D), typeof(DestroyArea));
 		area.GetComponent<DestroyArea>().Player = GameObject.Find("PlayerNeko");
 		Touch(Stray());
 		Host.Frame();
 		Touch(Stray());
-		Host.Frame();
-		long score = run.score;
 		Host.Frame(60);
-		Assert.InRange(run.score - score, 199, 201);
-
 		var camera = Camera.main;
 		float size = camera.orthographicSize;
 		Host.Frame();
 		Assert.Equal(size, camera.orthographicSize);
 		Assert.InRange(size, 5.4f, 5.42f);
 		Assert.Equal(3f * 5f * size, area.GetComponent<BoxCollider2D>().size.x, 3);
+	}
+
+	[Fact]
+	public void AStrayGettingAwayTurnsFromThePlayer()
+	{
+		StartRun();
+		var player = GameObject.Find("PlayerNeko").transform;
+		var cat = Stray().GetComponent<NekoMotion>();
+		cat.GetComponent<NekoData>().nekoState = NekoData.NekoState.NEKOSTATE_GETAWAY;
+		cat.transform.position = player.position + new Vector3(20f, 20f);
+		cat.direction = new Vector2(-1f, -1f).normalized;
+		cat.PlungingGetawayfrag = true;   // the player is inside its NekoPlungingGetaway trigger
+		Host.Frame(90);
+		Vector2 away = cat.transform.position - player.position;
+		Assert.True(Vector2.Dot(cat.direction, away.normalized) > 0.9f, "heading away from the player");
 	}
 }

@@ -16,7 +16,7 @@ public class RunRules : TestWorld
 		Host.Frame();
 		long score = run.score;
 		Host.Frame(60);
-		Assert.Equal(score + 60 * (long)(100f * 2 / 60f), run.score);   // 100 a second a cat, cut to whole points each frame
+		Assert.Equal(score + 200, run.score);   // 100 a second a cat, each frame's fraction carried to the next
 	}
 
 	[Fact]

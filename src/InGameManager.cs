@@ -923,7 +923,7 @@ public class InGameManager : MonoBehaviour
                     effectObj.SetActive(true);
                 }
             }
-            else
+            else if (!nekoData.nekodamariMember)
             {
                 if (nekoAnimator.activeSelf)
                 {

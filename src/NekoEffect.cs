@@ -298,9 +298,7 @@ public class NekoEffect : MonoBehaviour
                 CirclingEffectUpdate();
                 break;
             case NekoData.NekoState.NEKOSTATE_GETAWAY:
-                // GETAWAY uses the circling update, so GetawayEffectUpdate is never reached from
-                // here.
-                CirclingEffectUpdate();
+                GetawayEffectUpdate();
                 break;
             case NekoData.NekoState.NEKOSTATE_PLUNGING:
                 PlungingEffectUpdate();

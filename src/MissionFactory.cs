@@ -77,8 +77,8 @@ public class MissionFactory : MonoBehaviour
         if (On && clearNum<MissionMax && timeleft <= 0.0d)
         {
 
-            // A fixed seed each time makes the pick repeat for the same list state.
-            Random.InitState(42);
+            // Reseeded by RandomInit, as at the run's start, so the picks differ from game to game.
+            GameManager.instance.RandomInit();
 
             // An empty list throws below, so clearNum must stop picks before indices run out.
             int index = Random.Range(0, MissionNumList.Count);

@@ -7,10 +7,8 @@ public class J18_InRunMissions : TestWorld
 	[Fact]
 	public void ACatchMissionAppearsClearsAndPaysThenTheNextOneComes()
 	{
-		var run = StartRun(60f);
-		Host.Frame(61);
+		var run = Show("MissionCatch");
 		var mission = GameObject.Find("Canvas/MissionCatch");
-		Assert.True(mission != null, "catch mission shown");
 		Assert.Equal("2匹つかまえよう", Get<Text>("MissionText").text);
 		mission.transform.Find("MissionImage").GetComponent<MissionImage>().AnimationEnd();
 		Touch(Stray());
@@ -24,10 +22,26 @@ public class J18_InRunMissions : TestWorld
 		Assert.True(run.score >= 1000);
 		Assert.True(run.distance > 60f, "5 s paid");
 		Host.Frame(61);
+		Assert.Equal(1, Shown());
+	}
+
+	[Fact]
+	public void AMissionPickLeavesTheRandomDrawsUnseeded()
+	{
+		StartRun(60f);
+		FramesUntil(() => Shown() == 1);
+		int draw = Random.Range(0, int.MaxValue);
+		Random.InitState(42);
+		Random.Range(0, 4);
+		Assert.NotEqual(Random.Range(0, int.MaxValue), draw);
+	}
+
+	static int Shown()
+	{
 		int shown = 0;
 		foreach (var m in new[] { "MissionCatch", "MissionAvoid", "MissionConnect", "MissionColorCatch" })
 			if (GameObject.Find("Canvas/" + m) != null) shown++;
-		Assert.Equal(1, shown);
+		return shown;
 	}
 
 	/// <summary>The factory is held (On false) and the test shows each mission as it would.</summary>

@@ -153,7 +153,7 @@ public abstract partial class TestWorld
 		var colour = GameChild(canvas, "MissionColorCatch", typeof(MissionColorCatch));
 		colour.GetComponent<MissionColorCatch>().nekoColor = MissionColorCatch.NekoColor.NEKOCOLOR_BLACK;
 		colour.GetComponent<MissionColorCatch>().CatCatchGoalNum = 2;
-		var missionObjects = new[] { avoid, connect, catchMission.gameObject, colour };   // the factory's fixed seed shows index 2, then 3
+		var missionObjects = new[] { avoid, connect, catchMission.gameObject, colour };
 		foreach (var m in missionObjects) m.SetActive(false);
 		Host.Set(missionFactory, "MissionDataObj", missionObjects);
 	}

@@ -29,7 +29,7 @@ public class Nekodamari : MonoBehaviour
 
             //ねこだまりの中に野良ネコが一匹でもいたら
             //ねこだまりは消滅しない
-            if (CheckMember() == false)
+            if (CheckMember() == false && nekodamariFac != null)
             {
                 // The factory entry is dropped before the members are released so the factory
                 // never holds a dissolved gathering.

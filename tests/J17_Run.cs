@@ -40,4 +40,37 @@ public class J17_Run : TestWorld
 		Assert.Equal(1, CollectNekoNumManager.instance.LoadNekoNum(caught));
 		Assert.Equal(1, CollectNekoNumManager.instance.LoadNekoNatuki(NekoData.NekoId.ID_NEKO_001));
 	}
+
+	[Fact]
+	public void WithTwoCaughtCatsTheViewAndItsAreaWidenToASteadySize()
+	{
+		StartRun();
+		var area = new GameObject("DestroyArea", typeof(BoxCollider2D), typeof(DestroyArea));
+		area.GetComponent<DestroyArea>().Player = GameObject.Find("PlayerNeko");
+		Touch(Stray());
+		Host.Frame();
+		Touch(Stray());
+		Host.Frame(60);
+		var camera = Camera.main;
+		float size = camera.orthographicSize;
+		Host.Frame();
+		Assert.Equal(size, camera.orthographicSize);
+		Assert.InRange(size, 5.4f, 5.42f);
+		Assert.Equal(3f * 5f * size, area.GetComponent<BoxCollider2D>().size.x, 3);
+	}
+
+	[Fact]
+	public void AStrayGettingAwayTurnsFromThePlayer()
+	{
+		StartRun();
+		var player = GameObject.Find("PlayerNeko").transform;
+		var cat = Stray().GetComponent<NekoMotion>();
+		cat.GetComponent<NekoData>().nekoState = NekoData.NekoState.NEKOSTATE_GETAWAY;
+		cat.transform.position = player.position + new Vector3(20f, 20f);
+		cat.direction = new Vector2(-1f, -1f).normalized;
+		cat.PlungingGetawayfrag = true;   // the player is inside its NekoPlungingGetaway trigger
+		Host.Frame(90);
+		Vector2 away = cat.transform.position - player.position;
+		Assert.True(Vector2.Dot(cat.direction, away.normalized) > 0.9f, "heading away from the player");
+	}
 }

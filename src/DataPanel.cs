@@ -74,8 +74,7 @@ public class DataPanel : MonoBehaviour
         tomoneko.GetComponent<NumberControl>().Set(tomonekoNum);
         // rankNum is used directly as an index into resultTitleImage.
         rank.GetComponent<Image>().sprite = resultTitleImage[rankNum];
-        // The long score is cast to int for display.
-        score.GetComponent<NumberControl>().Set((int)scoreNum);
+        score.GetComponent<NumberControl>().Set(scoreNum);
         time.GetComponent<NumberControl>().Set(timeNum);
         totalNeko.GetComponent<NumberControl>().Set(totalNekoNum);
         mostPlay.GetComponent<NumberControl>().Set(mostPlayNum);

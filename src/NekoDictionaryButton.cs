@@ -31,7 +31,7 @@ public class NekoDictionaryButton : MonoBehaviour {
         {
             pageScrollCs.BackArrow.SetActive(false);
         }
-        else if (pageScrollCs.pageIndex == -pageScrollCs.sizehikaku)
+        if (pageScrollCs.pageIndex == -pageScrollCs.sizehikaku)
         {
             pageScrollCs.NextArrow.SetActive(false);
         }

@@ -6,7 +6,7 @@ public class NumberControl : MonoBehaviour {
     [SerializeField]
     GameObject[] numbers;
     
-	public void Set(int num)
+	public void Set(long num)
 	{
         //ナンバーのクラスを参照・保持しておく
         NumberImage numberImage = FindObjectOfType<NumberImage>();

@@ -80,7 +80,7 @@ public class ToyButtonMaker : ButtonMaker
                 selectToyButton = button;
 
                 //最初の時だけ選択してるおもちゃのページを開く
-                pageScrollCs.CursulPageAwake(i);
+                pageScrollCs.CursulPageAwake(ColumnSize - 1);
 
                 pageScrollCs.toycursourid = dat.toyID;
             }

@@ -5,15 +5,21 @@ using Xunit;
 
 public class J24_CatDictionary : TestWorld
 {
-	[Fact]
-	public void ChoosingAnOwnedCatMakesItTheMainCatAndSavesIt()
+	/// <summary>Main's cat dictionary, opened with cat 2 befriended.</summary>
+	static NekoDictionary OpenWithCat2()
 	{
 		var main = StartMain();
 		Host.Set(main, "nekoDictionaryPanel", CatDictionaryPanel());
 		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_002);
 		main.CreateDictionaryPanel();
 		Host.Frame();
-		var dictionary = Open<NekoDictionary>("MiddlePanelMaker");
+		return Open<NekoDictionary>("MiddlePanelMaker");
+	}
+
+	[Fact]
+	public void ChoosingAnOwnedCatMakesItTheMainCatAndSavesIt()
+	{
+		var dictionary = OpenWithCat2();
 		var buttons = dictionary.GetComponentsInChildren<NekoButton>();
 		var change = dictionary.transform.Find("ChangeButton").GetComponent<Button>();
 		Assert.Equal(3, buttons.Length);
@@ -35,12 +41,7 @@ public class J24_CatDictionary : TestWorld
 	[Fact]
 	public void ANeverBefriendedCatShownAfterAFriendKeepsNoneOfItsStatsOrSubSkill()
 	{
-		var main = StartMain();
-		Host.Set(main, "nekoDictionaryPanel", CatDictionaryPanel());
-		CollectNekoNumManager.instance.AddNum(NekoData.NekoId.ID_NEKO_002);
-		main.CreateDictionaryPanel();
-		Host.Frame();
-		var dictionary = Open<NekoDictionary>("MiddlePanelMaker");
+		var dictionary = OpenWithCat2();
 		var buttons = dictionary.GetComponentsInChildren<NekoButton>();
 		buttons[1].PushButton();
 		buttons[2].PushButton();

@@ -45,15 +45,15 @@ public class DataPanel : MonoBehaviour
     {
         tomonekoNum = SaveData.instance.LoadInt("HighScoreNekoKey");
         rankNum = SaveData.instance.LoadInt("HighScoreRankKey");
-        var str2 = SaveData.instance.LoadString("HighScoreKey", string.Empty);
+        var scoreStr = SaveData.instance.LoadString("HighScoreKey", string.Empty);
 
-        if (string.IsNullOrEmpty(str2))
+        if (string.IsNullOrEmpty(scoreStr))
         {
             scoreNum = 0;
         }
         else
         {
-            scoreNum = long.Parse(str2);
+            scoreNum = long.Parse(scoreStr);
         }
         timeNum = SaveData.instance.LoadInt("HighScrePlayTimeKey");
         totalNekoNum = SaveData.instance.LoadInt("HighScoreTotalNekoKey");

@@ -90,8 +90,8 @@ public class AssetBundleDownloader : MonoBehaviour {
 			// list length.
 			for (int i = 0; i < isDownLoadedAssetBundle.Length; i++) {
 				if (!isDownLoadedAssetBundle [i]) {
-					string _s = string.Empty;
-					DownloadedAssetBundle assetBundle = 	AssetBundleManager.instance.GetDownloadedAssetBundle(downloadAssetBundleList[i], out _s);
+					string error = string.Empty;
+					DownloadedAssetBundle assetBundle = 	AssetBundleManager.instance.GetDownloadedAssetBundle(downloadAssetBundleList[i], out error);
 
 					if (assetBundle != null) {
 						isDownLoadedAssetBundle [i] = true;

@@ -34,10 +34,10 @@ public class AspectAdjustment : MonoBehaviour
         //CanvasScaler
         float Aspect = 1920f / 1080;
         float AspectNow = (float)Screen.width / (float)Screen.height;
-        float Aspect2 = Aspect - AspectNow;
-        Aspect2 = Mathf.Abs(Aspect2);
+        float AspectDiff = Aspect - AspectNow;
+        AspectDiff = Mathf.Abs(AspectDiff);
         // Screens more than 0.01 away from 16:9 use 4:3 as the reference and mark Adjustment.
-        if (Aspect2 > 0.01)
+        if (AspectDiff > 0.01)
         {
             Aspect = 4f / 3;
             Adjustment = true;
@@ -49,10 +49,10 @@ public class AspectAdjustment : MonoBehaviour
         float h = 1f / width;
         h = 1 - h;
 
-        var canvasScaler = FindObjectsOfType<CanvasScaler>();
-        foreach (var canvas in canvasScaler)
+        var canvasScalers = FindObjectsOfType<CanvasScaler>();
+        foreach (var canvasScaler in canvasScalers)
         {
-            canvas.matchWidthOrHeight = h;
+            canvasScaler.matchWidthOrHeight = h;
         }
     }
 

@@ -13,7 +13,7 @@ public class DebugButtom : MonoBehaviour
 
     private IEnumerator loop;
 
-    private Button buttonImage;
+    private Button button;
 
     void Start()
     {
@@ -30,21 +30,21 @@ public class DebugButtom : MonoBehaviour
     {
         while (true)
         {
-            buttonImage = gameObject.GetComponent<Button>();
+            button = gameObject.GetComponent<Button>();
             // Rechecked every frame, so the button is clickable only while the race is in RUN
             // mode.
             if (InGameManager.instance.MODE == InGameManager.INGAMEMODE.RUN)
             {
-                if (buttonImage.interactable == false)
+                if (button.interactable == false)
                 {
-                    buttonImage.interactable = true;
+                    button.interactable = true;
                 }
             }
             else
             {
-                if (buttonImage.interactable == true)
+                if (button.interactable == true)
                 {
-                    buttonImage.interactable = false;
+                    button.interactable = false;
                 }
             }
 

@@ -200,8 +200,7 @@ public class AudioManager : MonoBehaviour {
 		while(time <= fadeTime) {
 			// The fade starts from the source's volume (the user's setting). With volume 1 and
 			// fadeTime 2, the volume is 0.75 after 0.5 seconds.
-			float volume = Mathf.Lerp(startVolume, 0f, (time / fadeTime));
-			source.volume = volume;
+			source.volume = Mathf.Lerp(startVolume, 0f, (time / fadeTime));
 			time += Time.deltaTime;
 			yield return null;
 		}

@@ -23,7 +23,6 @@ public class GetPresentButton : MonoBehaviour {
     /// </summary>
     public PresentObject SetPresentObject()
     {
-        var presentObject = GetComponentInParent<PresentObject>();
-        return presentObject;
+        return GetComponentInParent<PresentObject>();
     }
 }

@@ -21,7 +21,6 @@ public class IDFactory : MonoBehaviour
         rng.Dispose();
 
         // byte配列をuintに変換する。
-        var result = BitConverter.ToUInt32(buffer, 0);
-        return result;
+        return BitConverter.ToUInt32(buffer, 0);
     }
 }

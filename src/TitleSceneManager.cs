@@ -34,9 +34,9 @@ public class TitleSceneManager : MonoBehaviour
         UnityEngine.UI.Image img = Assetgauge.transform.Find("LoadGauge").
                                                         GetComponent<UnityEngine.UI.Image>();
         // ダウンロード読み込み前後の文字表示
-        UnityEngine.UI.Image text = Assetgauge.transform.Find("LoadText")
+        UnityEngine.UI.Image loadText = Assetgauge.transform.Find("LoadText")
                                                  .GetComponent<UnityEngine.UI.Image>();
-        text.fillAmount = 0.0f;
+        loadText.fillAmount = 0.0f;
         // ダウンロードのチェック
         while (!isSetUpTitle)
         {
@@ -44,10 +44,10 @@ public class TitleSceneManager : MonoBehaviour
             {
                // LoadText fills by 0.01 per frame and wraps at 1 as a busy indicator independent
                // of real progress; LoadGauge follows the real progress.
-               if(text.fillAmount >= 1) {
-                   text.fillAmount = 0.0f;
+               if(loadText.fillAmount >= 1) {
+                   loadText.fillAmount = 0.0f;
                }
-               text.fillAmount += 0.01f;
+               loadText.fillAmount += 0.01f;
                img.fillAmount = downloader.getProgressLoading;
                yield return null;
             }

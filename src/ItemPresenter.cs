@@ -298,27 +298,27 @@ public class ItemPresenter : MonoBehaviour
                     continue;
                 }
 
-                int intRandom = 0;
+                int addNum = 0;
                 // int.Parse throws on any non-numeric field, which stops the rest of the loop.
-                intRandom = int.Parse(ChangeModelDataTable[i].presentNumArray[0]);
-                PlayerDataManager.instance.AddFish(intRandom);
-                intRandom = int.Parse(ChangeModelDataTable[i].presentNumArray[1]);
-                PurchasableCurrencyManager.instance.AddCurrency(intRandom);
+                addNum = int.Parse(ChangeModelDataTable[i].presentNumArray[0]);
+                PlayerDataManager.instance.AddFish(addNum);
+                addNum = int.Parse(ChangeModelDataTable[i].presentNumArray[1]);
+                PurchasableCurrencyManager.instance.AddCurrency(addNum);
                 int j,k = 0;
                 // k walks the toy ID list while j walks the string fields, offset by the two
                 // leading fields.
                 for (j = 2; j < _toyIDList.Count + 2; j++)
                 {
-                    intRandom = int.Parse(ChangeModelDataTable[i].presentNumArray[j]);
-                    CollectToyNum.instance.AddNum(_toyIDList[k], intRandom);
+                    addNum = int.Parse(ChangeModelDataTable[i].presentNumArray[j]);
+                    CollectToyNum.instance.AddNum(_toyIDList[k], addNum);
                     k++;
                 }
                 j = k = 0;
                 // Cat fields start right after the last toy field.
                 for (j = _toyIDList.Count + 2; j < _nekoIDList.Count + _toyIDList.Count + 2; j++)
                 {
-                    intRandom = int.Parse(ChangeModelDataTable[i].presentNumArray[j]);
-                    CollectNekoNumManager.instance.ChangeModelNekoAddNum(_nekoIDList[k], intRandom);
+                    addNum = int.Parse(ChangeModelDataTable[i].presentNumArray[j]);
+                    CollectNekoNumManager.instance.ChangeModelNekoAddNum(_nekoIDList[k], addNum);
                     k++;
                 }
                 SaveData.instance.SaveInt(ChangeModelDataTable[i].presentName, 1);

@@ -61,26 +61,26 @@ public class PresentObject : MonoBehaviour
 
     public void ReflectPresent()
     {
-        int intRandom = dat.presentNum;
+        int addNum = dat.presentNum;
         switch (dat.kind)
         {
             case PresentData.KIND.PRESENT_NYANTIKE:
-                PurchasableCurrencyManager.instance.AddCurrency(intRandom);
-                Debug.Log("にゃんちけを" + intRandom + "個獲得しました");
+                PurchasableCurrencyManager.instance.AddCurrency(addNum);
+                Debug.Log("にゃんちけを" + addNum + "個獲得しました");
                 break;
             case PresentData.KIND.PRESENT_FISH:
-                PlayerDataManager.instance.AddFish(intRandom);
-                Debug.Log("おさかなを" + intRandom + "個獲得しました");
+                PlayerDataManager.instance.AddFish(addNum);
+                Debug.Log("おさかなを" + addNum + "個獲得しました");
                 break;
             case PresentData.KIND.PRESENT_HEART:
-                StaminaManager.instance.AddStamina(intRandom);
-                Debug.Log("ハート(アイテム)を" + intRandom + "個獲得しました");
+                StaminaManager.instance.AddStamina(addNum);
+                Debug.Log("ハート(アイテム)を" + addNum + "個獲得しました");
                 break;
             case PresentData.KIND.PRESENT_TOY:
-                CollectToyNum.instance.AddNum(dat.toyid, intRandom);
+                CollectToyNum.instance.AddNum(dat.toyid, addNum);
                 break;
             case PresentData.KIND.PRESENT_NEKO:
-                CollectNekoNumManager.instance.AddNum(dat.nekoid, intRandom);
+                CollectNekoNumManager.instance.AddNum(dat.nekoid, addNum);
                 Debug.Log(dat.nekoid);
                 break;
         }

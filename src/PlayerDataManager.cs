@@ -77,11 +77,11 @@ public class PlayerDataManager : MonoBehaviour {
 	/// each.
 	/// </summary>
 	public void Init(){
-		int key1 = SaveData.instance.LoadInt ("MainNekoKey", 0, false);
-		int key2 = SaveData.instance.LoadInt ("SelectToyKey", 0, false);
+		int savedNeko = SaveData.instance.LoadInt ("MainNekoKey", 0, false);
+		int savedToy = SaveData.instance.LoadInt ("SelectToyKey", 0, false);
 		
-		_neko = (NekoData.NekoId)key1;
-		_toy = (ToyData.ToyID)key2;
+		_neko = (NekoData.NekoId)savedNeko;
+		_toy = (ToyData.ToyID)savedToy;
 		
 		continuousLogin = SaveData.instance.LoadInt ("ContinuousLoginNumKey", 0, false);
 		fishNum = SaveData.instance.LoadInt ("FishNumKey", 0, false);

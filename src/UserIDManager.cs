@@ -37,16 +37,16 @@ public class UserIDManager : MonoBehaviour {
         }
 
         //ユーザーIDの取得
-        uint i = idFactory.CreateID();
+        uint id = idFactory.CreateID();
 
         switch (num)
         {
             case IDNumber.ID1:
-                id1 = i;
+                id1 = id;
                 break;
 
             case IDNumber.ID2:
-                id2 = i;
+                id2 = id;
                 break;
         }
 

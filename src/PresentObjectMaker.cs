@@ -29,10 +29,10 @@ public class PresentObjectMaker : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        RectTransform transform = baseObject.GetComponent<RectTransform>();
-        if (transform != null)
+        RectTransform rect = baseObject.GetComponent<RectTransform>();
+        if (rect != null)
         {
-            ObjectSize = transform.sizeDelta;
+            ObjectSize = rect.sizeDelta;
         }
     }
     void OnEnable()

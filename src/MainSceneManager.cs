@@ -111,14 +111,14 @@ public class MainSceneManager : MonoBehaviour
             GameObject PlayerNeko = GameObject.Find("MainPlayerNeko");
             MainNekoFactory factory = GameObject.Find("MainNekoFactory").GetComponent<MainNekoFactory>();
             NekoData PlayerNekodat = GameObject.Find("MainPlayerNeko").GetComponent<NekoData>();
-            NekoData playerNekodat = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.neko);
-            FriendNekoAnimator playernekoData = PlayerNeko.transform.Find("NekoAnimator").gameObject.GetComponent<FriendNekoAnimator>();
+            NekoData mainNekodat = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.neko);
+            FriendNekoAnimator playerNekoAnimator = PlayerNeko.transform.Find("NekoAnimator").gameObject.GetComponent<FriendNekoAnimator>();
             // The scene cat takes its id from the player's saved cat before MainNekoChange
             // rebuilds it with that id.
-            PlayerNekodat.nekoId = playerNekodat.nekoId;
+            PlayerNekodat.nekoId = mainNekodat.nekoId;
             // Login info must be loaded before the login state checks below read it.
             GameManager.instance.ApplicationData.LoadLoginInfo();
-            factory.MainNekoChange(PlayerNeko, playernekoData, PlayerNekodat.nekoId);
+            factory.MainNekoChange(PlayerNeko, playerNekoAnimator, PlayerNekodat.nekoId);
             if (GameManager.instance.loginInfo == ApplicationData.LOGINSTATE.FIRST)
             {
                 // The first login resets the daily missions and the "MovieAddKey" counter; later
@@ -171,11 +171,11 @@ public class MainSceneManager : MonoBehaviour
             GameObject PlayerNeko = GameObject.Find("MainPlayerNeko");
             MainNekoFactory factory = GameObject.Find("MainNekoFactory").GetComponent<MainNekoFactory>();
             NekoData PlayerNekodat = GameObject.Find("MainPlayerNeko").GetComponent<NekoData>();
-            NekoData playerNekodat = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.neko);
-            FriendNekoAnimator playernekoData = PlayerNeko.transform.Find("NekoAnimator").gameObject.GetComponent<FriendNekoAnimator>();
-            PlayerNekodat.nekoId = playerNekodat.nekoId;
+            NekoData mainNekodat = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.neko);
+            FriendNekoAnimator playerNekoAnimator = PlayerNeko.transform.Find("NekoAnimator").gameObject.GetComponent<FriendNekoAnimator>();
+            PlayerNekodat.nekoId = mainNekodat.nekoId;
             GameManager.instance.ApplicationData.LoadLoginInfo();
-            factory.MainNekoChange(PlayerNeko, playernekoData, PlayerNekodat.nekoId);
+            factory.MainNekoChange(PlayerNeko, playerNekoAnimator, PlayerNekodat.nekoId);
             // At the first tutorial stage, tutorial objects stay hidden until NextButtomActive
             // turns them on.
             if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_1)

@@ -45,9 +45,9 @@ public class OptionPanel : MonoBehaviour
         //ボリューム切り替えボタンの画像の変化処理
         if(AudioManager.instance.allBGMVolume == 1)
         {
-            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[0];
+            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[VOLUMU_ON];
         }else{
-            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[1];
+            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[VOLUMU_OFF];
         }
     }
     void SetIDText()
@@ -135,12 +135,12 @@ public class OptionPanel : MonoBehaviour
         {
             AudioManager.instance.SetAllBGMVolume(0,true);
             AudioManager.instance.SetAllSEVolume(0,true);
-            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[1];
+            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[VOLUMU_OFF];
         }
         else{
             AudioManager.instance.SetAllBGMVolume(1,true);
             AudioManager.instance.SetAllSEVolume(1,true);
-            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[0];
+            this.volumuButton.GetComponent<Image>().sprite = volumuSwitchSprite[VOLUMU_ON];
         }
         AudioManager.instance.PlaySE("01_decision");
     }

@@ -12,7 +12,7 @@ public class LoginNewsPanel : MonoBehaviour
     /// </summary>
     public void DoNotShowButton()
     {
-        if(SaveData.instance.LoadInt("LoginNewsKey") == 1)
+        if(SaveData.instance.LoadInt("LoginNewsKey") == (int)LoginNewsCheck.SHOW_NOW)
         {
             DoNotShowCheckImage.SetActive(true);
 

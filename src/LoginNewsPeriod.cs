@@ -17,7 +17,7 @@ public class LoginNewsPeriod : EventBase
             // On first login, or when the stored flag is 1, LoginNewsKey is reset to 0.
             SaveData.instance.SaveInt("LoginNewsKey", 0, false);
         }
-        else if (SaveData.instance.LoadInt("LoginNewsKey", 0, false) == 1)
+        else if (SaveData.instance.LoadInt("LoginNewsKey", 0, false) == (int)LoginNewsCheck.SHOW_NOW)
         {
             SaveData.instance.SaveInt("LoginNewsKey", 0, false);
         }

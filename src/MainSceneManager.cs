@@ -346,7 +346,7 @@ public class MainSceneManager : MonoBehaviour
     {
         if (EventManager.instance.LoginNewsSeasonCheck())
         {
-            SaveData.instance.SaveInt("LoginNewsKey", 1, false);
+            SaveData.instance.SaveInt("LoginNewsKey", (int)LoginNewsCheck.SHOW_NOW, false);
             GameObject panel = this.MiddlePanelMaker.CreatePanel(LoginNewsPanel, Vector2.zero);
         }
     }

@@ -101,31 +101,31 @@ public class Twitterrankingperiod : EventBase
     /// </summary>
     private string ChackWeekJa(DateTime EventTime)
     {
-        string endtime = string.Empty;
+        string week = string.Empty;
         switch (EventTime.DayOfWeek)
         {
             case DayOfWeek.Sunday:
-                endtime = "(日)";
+                week = "(日)";
                 break;
             case DayOfWeek.Monday:
-                endtime = "(月)";
+                week = "(月)";
                 break;
             case DayOfWeek.Tuesday:
-                endtime = "(火)";
+                week = "(火)";
                 break;
             case DayOfWeek.Wednesday:
-                endtime = "(水)";
+                week = "(水)";
                 break;
             case DayOfWeek.Thursday:
-                endtime = "(木)";
+                week = "(木)";
                 break;
             case DayOfWeek.Friday:
-                endtime = "(金)";
+                week = "(金)";
                 break;
             case DayOfWeek.Saturday:
-                endtime = "(土)";
+                week = "(土)";
                 break;
         }
-        return endtime;
+        return week;
     }
 }

@@ -47,7 +47,7 @@ public class CapsuleData : MonoBehaviour
 	public bool ChangeProbablyValue(int rarety,int flag)
 	{
 		// This is true only for mode 6, where every rarity is set to 0.
-		bool Switches = false;
+		bool isSoldOut = false;
 		// The doubled-odds flag is read once here and cleared at the end of the method, so one
 		// rewarded ad boosts only the next call, whatever the mode.
 		var iszone = AdfurikunManager.instance.ProbabilityDoubledFlag;
@@ -118,7 +118,7 @@ public class CapsuleData : MonoBehaviour
 				probablityPercent [0] = 0;
 				probablityPercent [1] = 0;
 				probablityPercent [2] = 0;
-				Switches = true;
+				isSoldOut = true;
 				break;
 			}
 		} 
@@ -187,14 +187,14 @@ public class CapsuleData : MonoBehaviour
 				probablityPercent [0] = 0;
 				probablityPercent [1] = 0;
 				probablityPercent [2] = 0;
-				Switches = true;
+				isSoldOut = true;
 				break;
 			}
 		}
 		// The flag is cleared for every rarity and mode, including unknown flags that change
 		// nothing.
 		AdfurikunManager.instance.ProbabilityDoubledFlag = false;
-		return Switches;
+		return isSoldOut;
 	}
 
 	/// <summary>
@@ -217,8 +217,7 @@ public class CapsuleData : MonoBehaviour
 	public string GetPersonalTableKey(int i)
 	{
 		// For example, a key "T" with i = 2 gives "T[2]".
-		string name = personalTableKey + "[" + i + "]";
-		return name;
+		return personalTableKey + "[" + i + "]";
 	}
 
 	/// <summary>
@@ -228,19 +227,19 @@ public class CapsuleData : MonoBehaviour
 	/// <param name="tableId">Table identifier.</param>
 	public ToyData.ToyID GetCapsule(int tableId)
 	{
-		int Random = 0;
+		int index = 0;
 		Debug.Log ("衣装種別チェックなし");
 		// The game's random state is set up before drawing.
 		GameManager.instance.RandomInit ();
 		// The int overload of Random.Range excludes the upper bound, so the result is a valid list
 		// index.
-		Random = UnityEngine.Random.Range (0, capsuleDataTable [tableId].PlaythingsListCount());
-		while(Random == capsuleDataTable [tableId].PlaythingsListCount()) 
+		index = UnityEngine.Random.Range (0, capsuleDataTable [tableId].PlaythingsListCount());
+		while(index == capsuleDataTable [tableId].PlaythingsListCount()) 
 		{
-			Random = UnityEngine.Random.Range (0, capsuleDataTable [tableId].PlaythingsListCount());
+			index = UnityEngine.Random.Range (0, capsuleDataTable [tableId].PlaythingsListCount());
 		}
-		Debug.Log (Random + "番がでました");
-		return  capsuleDataTable [tableId].GetPlaythingDataKey (Random);
+		Debug.Log (index + "番がでました");
+		return  capsuleDataTable [tableId].GetPlaythingDataKey (index);
 	}
 
 	public CapsuleDataTable GetCapsuleDataTable(int tableId)

@@ -300,13 +300,13 @@ public class CapsuleManager : MonoBehaviour
         }
 
         //20200715 一時保存
-        int hoge = selectTableNumber;
+        int savedTableNumber = selectTableNumber;
 
         //どのガチャが当たったかをもぎ取る
         ToyData playData = ToyDataManager.instance.GetToyData(dat.GetCapsule(selectTableNumber));
 
         //20200715 ここ一時保存
-        selectTableNumber = hoge;
+        selectTableNumber = savedTableNumber;
 
         return playData;
     }
@@ -408,9 +408,9 @@ public class CapsuleManager : MonoBehaviour
         }
 
         // A true result means the capsule cannot be drawn, so the limit panel is shown instead.
-        bool value = capsuleData[(int)currentRarity].ChangeProbablyValue((int)currentRarity, cap);
+        bool isSoldOut = capsuleData[(int)currentRarity].ChangeProbablyValue((int)currentRarity, cap);
 
-        if (value)
+        if (isSoldOut)
         {
             PanelMaker.CreatePanel(LimitGaytaPanel, Vector2.zero);
         }

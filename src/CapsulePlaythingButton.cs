@@ -36,17 +36,17 @@ public class CapsulePlaythingButton : BackButton
 
     public void EndCapsulePlayshingOpenAnimation()
     {
-        string name;
+        string capsuleName;
 
         if (capsuleManager.isRareCapsuleToy)
         {
-            name = "CapsuleRare";
+            capsuleName = "CapsuleRare";
         }
         else
         {
-            name = "CapsuleNormal";
+            capsuleName = "CapsuleNormal";
         }
-        GameObject capsuleObj = GameObject.Find(name);
+        GameObject capsuleObj = GameObject.Find(capsuleName);
 
         Animator capsuleAnimator = capsuleObj.GetComponent<Animator>();
 

@@ -23,7 +23,7 @@ public class ChangePanelButtom : MonoBehaviour
 
     public void InfoToPresent()
     {
-        GameObject panelObject = MiddlePanelMaker.CreatePanel(Panel, new Vector2(0, 0));
+        MiddlePanelMaker.CreatePanel(Panel, new Vector2(0, 0));
 
         Destroy(this.gameObject);
     }
@@ -31,7 +31,7 @@ public class ChangePanelButtom : MonoBehaviour
     public void PresentToInfo()
     {
 
-        GameObject panelObject = MiddlePanelMaker.CreatePanel(Panel, new Vector2(0, 0));
+        MiddlePanelMaker.CreatePanel(Panel, new Vector2(0, 0));
 
         Destroy(this.gameObject);
     }

@@ -33,8 +33,7 @@ public class CollectNekoNumManager : MonoBehaviour
     public int LoadNekoNum(NekoData.NekoId id)
     {
         // Luck level and luck gauge are both derived from this same count key.
-        int tmpNum = SaveData.instance.LoadInt(saveKey + id, 0, false);
-        return tmpNum;
+        return SaveData.instance.LoadInt(saveKey + id, 0, false);
     }
 
     //指定したネコをカウントする
@@ -55,8 +54,7 @@ public class CollectNekoNumManager : MonoBehaviour
     //指定したネコのなつき度
     public int LoadNekoNatuki(NekoData.NekoId id)
     {
-        int tmpNatuki = SaveData.instance.LoadInt(natuki_saveKey + id, 0, false);
-        return tmpNatuki;
+        return SaveData.instance.LoadInt(natuki_saveKey + id, 0, false);
     }
 
     //指定したネコのなつき度を上げる

@@ -33,9 +33,7 @@ public class CollectToyNum : MonoBehaviour
     //ToyIDで持っている数を返す
     public int LoadToyNum(ToyData.ToyID id)
     {
-        int num = SaveData.instance.LoadInt(saveKey + id, 0);
-
-        return num;
+        return SaveData.instance.LoadInt(saveKey + id, 0);
     }
 
     //番号の数を現在の保存データに追加する
@@ -62,9 +60,7 @@ public class CollectToyNum : MonoBehaviour
     //フィールドで使われているToyの数を取得する
     public int LoadUseToyNum(ToyData.ToyID id)
     {
-        int num = SaveData.instance.LoadInt(usesaveKey + id, 0);
-
-        return num;
+        return SaveData.instance.LoadInt(usesaveKey + id, 0);
     }
 
     //フィールドで使われているToyの数を上書きする

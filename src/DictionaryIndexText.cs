@@ -7,12 +7,12 @@ public class DictionaryIndexText : MonoBehaviour
     {
         // Looks up the scroll view twice every frame; pageIndex is negated after subtracting 1 to
         // give the page number.
-        int num = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().pageIndex-1;
-        num *= -1;
+        int page = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().pageIndex-1;
+        page *= -1;
 
-        int num2 = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().sizehikaku+1;
+        int pageCount = GameObject.Find("Scroll View").GetComponent<PageScrollRect>().sizehikaku+1;
 
-        this.GetComponent<Text>().text = num.ToString() + " / "+ num2.ToString();
+        this.GetComponent<Text>().text = page.ToString() + " / "+ pageCount.ToString();
     }
 
     

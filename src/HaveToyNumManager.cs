@@ -62,10 +62,10 @@ public class HaveToyNumManager : MonoBehaviour
             return;
         }
 
-        var wed = new HaveToyNum();
-        wed.Load( id );
+        var haveToyNum = new HaveToyNum();
+        haveToyNum.Load( id );
 
-        list.Add( id ,wed );
+        list.Add( id ,haveToyNum );
     }
 
     /// <summary>
@@ -89,9 +89,9 @@ public class HaveToyNumManager : MonoBehaviour
         }
         
         if( !list.ContainsKey( id ) ){
-            var wed = new HaveToyNum();
-            wed.Load( id );
-            list.Add( id, wed );
+            var haveToyNum = new HaveToyNum();
+            haveToyNum.Load( id );
+            list.Add( id, haveToyNum );
         }
 
         return list[id].haveNum;

@@ -227,8 +227,8 @@ public class MainNekoFactory : MonoBehaviour {
                             }
                             break;
                         case NekoApprearance.NekoApprearanceEmergenceStart.FIRST_GET:
-                            int numCoad = (CollectNekoNumManager.instance.LoadNekoNum(nekoData.nekoId));
-                            if (numCoad == 0) {
+                            int collectNum = (CollectNekoNumManager.instance.LoadNekoNum(nekoData.nekoId));
+                            if (collectNum == 0) {
                                 if (!lucky) {
                                     count++;
                                 }

@@ -408,13 +408,13 @@ public class MainNekoMotion : MonoBehaviour
         }
 
         // ネコの向き
-        float nbx = Mathf.Atan2(StorageY, StorageX);
+        float targetAngle = Mathf.Atan2(StorageY, StorageX);
 
         //　ベクトルに変換
         float angle = Mathf.Atan2(direction.y, direction.x);
 
         //反対の角度のベクトルをnearAngleに変換
-        float nearAngle = ConvertAngleToNear(angle, nbx);
+        float nearAngle = ConvertAngleToNear(angle, targetAngle);
 
         //　狙ってるところに向かって回転
         float newTarget = Follow(angle, nearAngle, 0.05235988f * Time.deltaTime);
@@ -534,12 +534,12 @@ public class MainNekoMotion : MonoBehaviour
         }
 
         //　ネコの向き
-        float nbx = Mathf.Atan2(StorageY, StorageX);
+        float targetAngle = Mathf.Atan2(StorageY, StorageX);
 
         //　ベクトルに変換
         float angle = Mathf.Atan2(direction.y, direction.x);
         //反対の角度のベクトルをnearAngleに変換
-        float nearAngle = ConvertAngleToNear(angle, nbx);
+        float nearAngle = ConvertAngleToNear(angle, targetAngle);
 
         //　狙ってるところに向かって回転
         float newTarget;
@@ -622,13 +622,13 @@ public class MainNekoMotion : MonoBehaviour
         }
 
         //　逃走ネコの向き
-        float nbx = Mathf.Atan2(StorageY, StorageX);
+        float targetAngle = Mathf.Atan2(StorageY, StorageX);
 
         //　ベクトルに変換
         float angle = Mathf.Atan2(direction.y, direction.x);
 
         //反対の角度のベクトルをnearAngleに変換
-        float nearAngle = ConvertAngleToNear(angle, nbx);
+        float nearAngle = ConvertAngleToNear(angle, targetAngle);
 
         //　狙ってるところに向かって回転
         float newTarget;

@@ -32,7 +32,7 @@ public class NekoDataManager : MonoBehaviour {
 		DontDestroyOnLoad(this.gameObject);
 		
 		dat = new Dictionary<NekoData.NekoId, NekoData> ();
-		dat2 = new Dictionary<NekoData.NekoId, NekoSkill> ();
+		skillDat = new Dictionary<NekoData.NekoId, NekoSkill> ();
 		animeDat = new Dictionary<NekoData.NekoId, NekoAnimatorData> ();
 		nekoIDs = new List<NekoData.NekoId>();
 		SetUp ();
@@ -50,7 +50,7 @@ public class NekoDataManager : MonoBehaviour {
 				//何個集めたら、Lvがマックスになるか計算
 				LuckMaxConfirm(nekocs);
 				dat.Add (nekocs.nekoId, nekocs);
-				dat2.Add (nekocs.nekoId, skillcs);
+				skillDat.Add (nekocs.nekoId, skillcs);
 				animeDat.Add (nekocs.nekoId, animatorcs);
 				nekoIDs.Add(nekocs.nekoId);
 				isSetUp = true;
@@ -68,7 +68,7 @@ public class NekoDataManager : MonoBehaviour {
 		return dat [id];
 	}
 	public NekoSkill GetNekoSkill(NekoData.NekoId id){
-		return dat2 [id];
+		return skillDat [id];
 	}
 	public NekoAnimatorData GetNekoAnimeData (NekoData.NekoId id){
 		return animeDat [id];
@@ -117,6 +117,6 @@ public class NekoDataManager : MonoBehaviour {
 	[SerializeField]
 	public GameObject[] NekoDataObj;
 	//NekoSkillのリスト(取得しています)
-	private Dictionary<NekoData.NekoId, NekoSkill> dat2;
+	private Dictionary<NekoData.NekoId, NekoSkill> skillDat;
 	
 }

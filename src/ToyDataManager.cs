@@ -86,13 +86,13 @@ public class ToyDataManager : MonoBehaviour
         for( int i = 0; i < nameList.Length; i++ )
         {
             //GameObjectを変数に格納したもの
-            GameObject wed = nameList[i];
+            GameObject toyObj = nameList[i];
 
             //ToyIDをKeyにして追加
-            toyDatas.Add( wed.GetComponent<ToyData>().toyID, wed.GetComponent<ToyData>() );
+            toyDatas.Add( toyObj.GetComponent<ToyData>().toyID, toyObj.GetComponent<ToyData>() );
 
             //ToyIDをListに追加
-            toyDataIds.Add( wed.GetComponent<ToyData>().toyID );
+            toyDataIds.Add( toyObj.GetComponent<ToyData>().toyID );
 
         }
 

@@ -62,11 +62,11 @@ public class ToyButtonMaker : ButtonMaker
             //生成したものを「子」にする
             button.transform.SetParent(this.transform, false);
             //親の１つ上からボタンを作成したい
-            RectTransform bm = button.GetComponent<RectTransform>();
+            RectTransform rect = button.GetComponent<RectTransform>();
             //localで作ると親MaskのRectTransformを元に作られる( worldPositionだと、親を無視して絶対的に位置を決めるので、本来あるべき位置からズレる )
-            bm.localPosition = new Vector2(0,0);
+            rect.localPosition = new Vector2(0,0);
             //作成したボタンの大きさを、親の大きさに合わせている
-            bm.localScale = new Vector3(1, 1, 1);
+            rect.localScale = new Vector3(1, 1, 1);
 
             ToyData dat    = toydatasList[ keylist[i] ];
 
@@ -86,7 +86,7 @@ public class ToyButtonMaker : ButtonMaker
             }
 
             //なしだった場合
-            if( (int)ParkSceneManager.instance.SelectToyObj.GetComponent<ToyData>().toyID == 0){
+            if( ParkSceneManager.instance.SelectToyObj.GetComponent<ToyData>().toyID == ToyData.ToyID.TOY_NONE){
                 pageScrollCs.toycursourid = ToyData.ToyID.TOY_NONE;
             }
 

@@ -23,7 +23,7 @@ public class ToyDetail : MonoBehaviour
     public void SetUp( ToyData data )
     {
         //NullToyでない場合
-        if((int)data.toyID != 0){
+        if(data.toyID != ToyData.ToyID.TOY_NONE){
             //表示する
             ImageObj.SetActive(true);
             TextObj.SetActive(true);

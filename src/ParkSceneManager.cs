@@ -274,10 +274,10 @@ public class ParkSceneManager : MonoBehaviour {
 
                 // The container moves opposite to the area's offset so that area comes into view.
                 // Only one axis changes; the other two keep their current values.
-                var movePos = new Vector3(park.localPosition.x, -this.movePos[1].y, park.localPosition.z);
+                var targetPos = new Vector3(park.localPosition.x, -this.movePos[1].y, park.localPosition.z);
 
 
-                park.localPosition = Vector3.Lerp(startPos, movePos, moveNowtime);
+                park.localPosition = Vector3.Lerp(startPos, targetPos, moveNowtime);
                 if (moveNowtime >= 1)
                 {
                     // もし移動し終わったらやめる
@@ -298,10 +298,10 @@ public class ParkSceneManager : MonoBehaviour {
                 if (moveNowtime >= 1)
                     moveNowtime = 1;
 
-                var movePos = new Vector3(park.localPosition.x, this.movePos[0].y, park.localPosition.z);
+                var targetPos = new Vector3(park.localPosition.x, this.movePos[0].y, park.localPosition.z);
 
 
-                park.localPosition = Vector3.Lerp(startPos, movePos, moveNowtime);
+                park.localPosition = Vector3.Lerp(startPos, targetPos, moveNowtime);
                 if (moveNowtime >= 1)
                 {
                     // もし移動し終わったらやめる
@@ -321,9 +321,9 @@ public class ParkSceneManager : MonoBehaviour {
                 if (moveNowtime >= 1)
                     moveNowtime = 1;
 
-                var movePos = new Vector3(-this.movePos[2].x, park.localPosition.y, park.localPosition.z);
+                var targetPos = new Vector3(-this.movePos[2].x, park.localPosition.y, park.localPosition.z);
 
-                park.localPosition = Vector3.Lerp(startPos, movePos, moveNowtime);
+                park.localPosition = Vector3.Lerp(startPos, targetPos, moveNowtime);
                 if (moveNowtime >= 1)
                 {
                     IsMove = false;
@@ -341,9 +341,9 @@ public class ParkSceneManager : MonoBehaviour {
                 if (moveNowtime >= 1)
                     moveNowtime = 1;
 
-                var movePos = new Vector3(this.movePos[0].x, park.localPosition.y, park.localPosition.z);
+                var targetPos = new Vector3(this.movePos[0].x, park.localPosition.y, park.localPosition.z);
 
-                park.localPosition = Vector3.Lerp(startPos, movePos, moveNowtime);
+                park.localPosition = Vector3.Lerp(startPos, targetPos, moveNowtime);
                 if (moveNowtime >= 1)
                 {
                     // もし移動し終わったらやめる
@@ -595,8 +595,8 @@ public class ParkSceneManager : MonoBehaviour {
     /// <summary>
     /// 矢印
     /// </summary>
-    /// <param name="delta"></param>
-    public void PushArrow(int delta)
+    /// <param name="direction"></param>
+    public void PushArrow(int direction)
     {
         // Taps during a slide are ignored.
         if (IsMove)
@@ -604,7 +604,7 @@ public class ParkSceneManager : MonoBehaviour {
             return;
         }
         // 押した時の数値
-        direc = (MOVEDIRECTION)delta;
+        direc = (MOVEDIRECTION)direction;
 
         // 動けるか
         if (direc != MOVEDIRECTION.NONE)
@@ -879,8 +879,7 @@ public class ParkSceneManager : MonoBehaviour {
         }
         if(!IsOverLooking)
         {
-            GameObject nekoPure = GameObject.Find("MainNekoFactory").gameObject;
-            MainNekoFactory mainNekoFactory = nekoPure.GetComponent<MainNekoFactory>();
+            MainNekoFactory mainNekoFactory = GameObject.Find("MainNekoFactory").GetComponent<MainNekoFactory>();
             mainNekoFactory.LoadParkNekoList();
             mainNekoFactory.CreateNeko();
 
@@ -923,8 +922,7 @@ public class ParkSceneManager : MonoBehaviour {
         }
         else
         {
-            GameObject nekoDelete = GameObject.Find("MainNekoFactory").gameObject;
-            MainNekoFactory mainNekoFactory = nekoDelete.GetComponent<MainNekoFactory>();
+            MainNekoFactory mainNekoFactory = GameObject.Find("MainNekoFactory").GetComponent<MainNekoFactory>();
             mainNekoFactory.DestroyNeko();
 
             headerBase.GetComponent<Image>().enabled = true;

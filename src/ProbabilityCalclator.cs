@@ -36,9 +36,9 @@ public static class ProbabilityCalclator
         int dertector = 100 * multiplicand;
 
         // 当たりとする範囲
-        int Feel = (int)(multiplicand * percent);
+        int hitRange = (int)(multiplicand * percent);
 
-        return Random.Range(0, dertector) < Feel;
+        return Random.Range(0, dertector) < hitRange;
     }
 
     /// <summary>

@@ -15,22 +15,22 @@ public class TutorialObjActive : MonoBehaviour {
 	private Button[] Offbutton;
 
 	public void Off () {
-		foreach (GameObject i in OffObj)
+		foreach (GameObject obj in OffObj)
 		{
-			if (i.activeSelf)
+			if (obj.activeSelf)
 			{
-				i.SetActive(false);
+				obj.SetActive(false);
 			}
 		}
 	}
 
 	public void On()
 	{
-		foreach (GameObject i in OnObj)
+		foreach (GameObject obj in OnObj)
 		{
-			if (!i.activeSelf)
+			if (!obj.activeSelf)
 			{
-				i.SetActive(true);
+				obj.SetActive(true);
 			}
 		}
 	}
@@ -40,9 +40,9 @@ public class TutorialObjActive : MonoBehaviour {
 	/// </summary>
 	public void buttonoff()
 	{
-		foreach (Button i in Offbutton)
+		foreach (Button button in Offbutton)
 		{
-			i.interactable = false;
+			button.interactable = false;
 		}
 	}
 }

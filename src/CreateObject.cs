@@ -9,7 +9,7 @@ public static class CreateObject
     public static GameObject CreateGameObject(GameObject baseObj, Transform parent,bool flag=false)
     {
         //ゲームオブジェクトの作成
-        GameObject obj = GameObject.Instantiate(baseObj, Vector2.zero, Quaternion.identity) as GameObject;
+        GameObject obj = GameObject.Instantiate(baseObj, Vector2.zero, Quaternion.identity);
 
         Transform trans = obj.GetComponent<Transform>();
         trans.SetParent(parent, flag);
@@ -23,7 +23,7 @@ public static class CreateObject
     public static GameObject CreateGameObject(GameObject baseObj, Transform parent,Vector3 position, bool flag = false)
     {
         //ゲームオブジェクトの作成
-        GameObject obj = GameObject.Instantiate(baseObj, Vector2.zero, Quaternion.identity) as GameObject;
+        GameObject obj = GameObject.Instantiate(baseObj, Vector2.zero, Quaternion.identity);
 
         Transform trans = obj.GetComponent<Transform>();
         trans.SetParent(parent, flag);

@@ -24,8 +24,7 @@ public class DailyMissionFactory : MonoBehaviour
 		// Each ID enters the pool once, and a drawn ID is removed, so one day never holds the same
 		// mission twice.
 		for (int i = 0; i < DailyMissionData.Length; ++i) {
-			int num = i;
-			missionId.Add (num);
+			missionId.Add (i);
 		}
 
 		List<DailyMissionData> retList = new List<DailyMissionData> ();

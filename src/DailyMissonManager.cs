@@ -221,14 +221,14 @@ public class DailyMissonManager : MonoBehaviour {
 	public void CheckClearMission()
 	{
 
-		int cat = 0;
+		int category = 0;
 		int require = 0;
 		bool isClear = false;
 		// Loops over the factory's missionCount. This matches DailyMissionCount because both load
 		// and create set it from that value.
 		for (int i = 0; i < factory.missionCount; ++i) {
 			// カテゴリ取得
-			cat = (int)(todayMissionData [i].requireCategory);
+			category = (int)(todayMissionData [i].requireCategory);
 			isClear = false;
 			// 必要数
 			switch (todayMissionData [i].difficulty) {
@@ -244,7 +244,7 @@ public class DailyMissonManager : MonoBehaviour {
 			}
 
 			// 対象を判定
-			switch (cat) {
+			switch (category) {
 			// Category values are cast to int: 0 is cats, 1 is fish, 2 is score, 3 is hearts consumed.
 			// The cat log lines say metres, but they compare the cat total.
 			case 0:

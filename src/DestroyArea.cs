@@ -63,15 +63,15 @@ public class DestroyArea : MonoBehaviour
     {
         if (collision.tag == "NekoBox")
         {
-            NekoData playerDat = collision.transform.root.gameObject.GetComponent<NekoData>();
+            NekoData nekoDat = collision.transform.root.gameObject.GetComponent<NekoData>();
             NekoFactory nekoFactory = GameObject.Find("NekoFactory").GetComponent<NekoFactory>();
 
             // Following cats are never touched here.
-            if (playerDat.nekoKind != NekoData.NekoKind.NEKOKIND_FOLLOWING)
+            if (nekoDat.nekoKind != NekoData.NekoKind.NEKOKIND_FOLLOWING)
             {
                 //レアの時
-                if (playerDat.nekoRarity == NekoData.NekoRarity.NEKO_RERA
-                    && CollectNekoNumManager.instance.LoadNekoNum(playerDat.nekoId) < 0)
+                if (nekoDat.nekoRarity == NekoData.NekoRarity.NEKO_RERA
+                    && CollectNekoNumManager.instance.LoadNekoNum(nekoDat.nekoId) < 0)
                 {
                     // The clamped position lies inside the trigger, so the cat can trigger exit
                     // again.
@@ -87,11 +87,11 @@ public class DestroyArea : MonoBehaviour
                         0f);
                 }
                 //それ以外
-                else if (nekoFactory.normalNekoDat.ContainsKey(playerDat.nekoId) && playerDat.nekodamariMember != true)
+                else if (nekoFactory.normalNekoDat.ContainsKey(nekoDat.nekoId) && nekoDat.nekodamariMember != true)
                 {
-                    NekoMotion playerDatNekoMotion = collision.transform.root.gameObject.GetComponent<NekoMotion>();
-                    playerDatNekoMotion.nekoAnimeState = NekoMotion.NekoRun.NEKO_ALL;
-                    playerDatNekoMotion.activeNeko = false;
+                    NekoMotion nekoMotion = collision.transform.root.gameObject.GetComponent<NekoMotion>();
+                    nekoMotion.nekoAnimeState = NekoMotion.NekoRun.NEKO_ALL;
+                    nekoMotion.activeNeko = false;
 
                     // Parks the cat far above the stage after stopping its motion.
                     collision.transform.root.gameObject.transform.position = new Vector3(0f, 310f, 0f);

@@ -7,7 +7,7 @@ public class FishAnimator : MonoBehaviour
     private Animator animator;
 
     // お魚アニメ情報
-    FishData nekoAnimatorDataCs;
+    FishData fishDataCs;
 
     // お魚の数
     [HideInInspector] public int fishCount;
@@ -39,9 +39,9 @@ public class FishAnimator : MonoBehaviour
         animator = gameObject.transform.Find("fishAnimatorPrefab").gameObject.GetComponent<Animator>();
 
         // アニメ情報参照
-        nekoAnimatorDataCs = FishDataManager.instance.GetFishAnimeData(fishId);
+        fishDataCs = FishDataManager.instance.GetFishAnimeData(fishId);
 
         // Animator更新
-        animator.runtimeAnimatorController = nekoAnimatorDataCs.animatorControllerEnum;
+        animator.runtimeAnimatorController = fishDataCs.animatorControllerEnum;
     }
 }

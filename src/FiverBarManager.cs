@@ -93,33 +93,33 @@ public class FiverBarManager : MonoBehaviour
         // The luck level scaled by rarity gives the chance that the gauge starts at 0.8. For
         // example, RARITY_THREE at level 50 gives 50 * 0.20 = 10. Every rarity reaches its cap
         // (10/15/20/30/50) at level 100.
-        int num = CollectNekoNumManager.instance.LoadNekoLuckLevel(PlayerDataManager.instance.neko);
+        int luckLevel = CollectNekoNumManager.instance.LoadNekoLuckLevel(PlayerDataManager.instance.neko);
         float probabilityNum = 0;
         NekoData data = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.neko);
         //ねこの種類でゲージ初期設定の確率が変わるようにするよ
         if (data.RarityStarNum == NPlaything.RARITY.RARITY_ONE)
         {
-            probabilityNum = num * 0.1f;
+            probabilityNum = luckLevel * 0.1f;
             if (probabilityNum >= 10) { probabilityNum = 10; }
         }
         if (data.RarityStarNum == NPlaything.RARITY.RARITY_TWO)
         {
-            probabilityNum = num * 0.15f;
+            probabilityNum = luckLevel * 0.15f;
             if (probabilityNum >= 15) { probabilityNum = 15; }
         }
         if (data.RarityStarNum == NPlaything.RARITY.RARITY_THREE)
         {
-            probabilityNum = num * 0.20f;
+            probabilityNum = luckLevel * 0.20f;
             if (probabilityNum >= 20) { probabilityNum = 20; }
         }
         if (data.RarityStarNum == NPlaything.RARITY.RARITY_FOUR)
         {
-            probabilityNum = num * 0.30f;
+            probabilityNum = luckLevel * 0.30f;
             if (probabilityNum >= 30) { probabilityNum = 30; }
         }
         if (data.RarityStarNum == NPlaything.RARITY.RARITY_FIVE)
         {
-            probabilityNum = num * 0.50f;
+            probabilityNum = luckLevel * 0.50f;
             if (probabilityNum >= 50) { probabilityNum = 50; }
         }
         // The gauge starts empty unless the roll below hits.

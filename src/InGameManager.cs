@@ -325,12 +325,12 @@ public class InGameManager : MonoBehaviour
         }
         //パーク内に顕現させているおもちゃの情報を検索、おもちゃポイントを増やす
 
-        MapAssistant map_path = GameObject.Find("MapAssistant").GetComponent<MapAssistant>();
-        // Wall colliders are moved to the chosen map's positions; map_path.num[MapNum] needs an
+        MapAssistant mapAssistant = GameObject.Find("MapAssistant").GetComponent<MapAssistant>();
+        // Wall colliders are moved to the chosen map's positions; mapAssistant.num[MapNum] needs an
         // entry for each wall.
         for (int i = 0; i < WallCollision.Length; i++)
         {
-            WallCollision[i].transform.position = map_path.num[MapNum].collisionNum[i];
+            WallCollision[i].transform.position = mapAssistant.num[MapNum].collisionNum[i];
         }
     }
 
@@ -535,8 +535,7 @@ public class InGameManager : MonoBehaviour
                 int checkNumber = 1;
                 for (int i = 0; i < NekoDecreaseNumber.Length; ++i)
                 {
-                    int score = releaseNekoNum;
-                    numberImage.NumberImageUpadte(score, checkNumber,NekoDecreaseNumber,i);
+                    numberImage.NumberImageUpadte(releaseNekoNum, checkNumber,NekoDecreaseNumber,i);
                     checkNumber *= 10;
                 }
 
@@ -560,13 +559,12 @@ public class InGameManager : MonoBehaviour
         }
 
         //999以下なら描画
-        if (captured <= 999)
+        if (captured <= CAPTURED_COUNT_MAX)
         {
             int checkNumber = 1;
             for (int i = 0; i < capturedNekoNumber.Length; ++i)
             {
-                int score = captured;
-                numberImage.NumberImageUpadte(score, checkNumber, capturedNekoNumber, i);
+                numberImage.NumberImageUpadte(captured, checkNumber, capturedNekoNumber, i);
                 checkNumber *= 10;
             }
         }
@@ -587,12 +585,11 @@ public class InGameManager : MonoBehaviour
 
                 checkNu = 1;
                 //キャプチャ数の描画
-                if (captured <= 999)
+                if (captured <= CAPTURED_COUNT_MAX)
                 {
                     for (int i = 0; i < capturedNekoNumber.Length; ++i)
                     {
-                        int score = captured;
-                        numberImage.NumberImageUpadte(score, checkNu, capturedNekoNumber, i);
+                        numberImage.NumberImageUpadte(captured, checkNu, capturedNekoNumber, i);
                         checkNu *= 10;
                     }
                 }
@@ -768,8 +765,7 @@ public class InGameManager : MonoBehaviour
             int checkNumber = 1;
             for (int i = 0; i < distanceNumber.Length; ++i)
             {
-                float score = distance;
-                numberImage.NumberImageUpadte((int)score, checkNumber,distanceNumber,i);
+                numberImage.NumberImageUpadte((int)distance, checkNumber,distanceNumber,i);
                 checkNumber *= 10;
             }
         }

@@ -153,16 +153,16 @@ public class LimitMissionManager : MonoBehaviour
             return;
         }
 
-        int flag = 0;
-        int flag2 = 0;
-        flag = SaveData.instance.LoadInt(nowEventName,0);
+        int nowEventFlag = 0;
+        int oldEventFlag = 0;
+        nowEventFlag = SaveData.instance.LoadInt(nowEventName,0);
         if (!string.IsNullOrEmpty(oldEventName))
         {
-            flag2 = SaveData.instance.LoadInt(oldEventName, 0);
+            oldEventFlag = SaveData.instance.LoadInt(oldEventName, 0);
         }
         // A first run for this event resets progress and creates missions; later runs load saved
         // state.
-        if (flag == 0)
+        if (nowEventFlag == 0)
         {
             InitLimitmission();
             SaveData.instance.Set(nowEventName, 1);
@@ -172,7 +172,7 @@ public class LimitMissionManager : MonoBehaviour
             LoadLimitStatus();
         }
         
-        if(flag2 != 0)
+        if(oldEventFlag != 0)
         {
             SaveData.instance.Set(oldEventName, 0);
         }

@@ -155,8 +155,8 @@ public class MissionPanelMaker: MonoBehaviour {
 
 						List<DailyMissionData> data = new List<DailyMissionData>();
 						data = DailyMissonManager.instance.todayMissionData;
-						DailyMissionImage fish = gObject.GetComponent<DailyMissionImage> ();
-						fish.Set (data [i]);
+						DailyMissionImage missionImage = gObject.GetComponent<DailyMissionImage> ();
+						missionImage.Set (data [i]);
 
 					}
 					break;
@@ -173,8 +173,8 @@ public class MissionPanelMaker: MonoBehaviour {
 
 						List<WeeklyMissionData> data = new List<WeeklyMissionData>();
 						data = WeeklyMissionManager.instance.weeklyMissionData;
-						WeeklyMissionImage fish = gObject.GetComponent<WeeklyMissionImage> ();
-						fish.Set (data [i] );
+						WeeklyMissionImage missionImage = gObject.GetComponent<WeeklyMissionImage> ();
+						missionImage.Set (data [i] );
 					}
 					break;
 
@@ -191,9 +191,9 @@ public class MissionPanelMaker: MonoBehaviour {
 
 						List<LimitMissionData> data = new List<LimitMissionData>();
 						data = LimitMissionManager.instance.todayMissionData;
-						LimitMissionImage fish = gObject.GetComponent<LimitMissionImage> ();
+						LimitMissionImage missionImage = gObject.GetComponent<LimitMissionImage> ();
 						// Limited rows also receive their index in the list.
-						fish.Set (data[i],i);
+						missionImage.Set (data[i],i);
 					}
 					break;
 
@@ -207,8 +207,8 @@ public class MissionPanelMaker: MonoBehaviour {
 						tras.localPosition = new Vector2 (0, 0);
 						tras.localScale = new Vector3 (1f, 1f, 1f);
 
-					UsuallyMissionImage fis = gObj.GetComponent<UsuallyMissionImage> ();
-						fis.Set ();
+					UsuallyMissionImage usuallyMissionImage = gObj.GetComponent<UsuallyMissionImage> ();
+						usuallyMissionImage.Set ();
 
 					break;
 		}
@@ -244,10 +244,10 @@ public class MissionPanelMaker: MonoBehaviour {
 		foreach (Transform child in gameObject.transform) {
 			DailyMissionImage DISp = child.gameObject.GetComponent<DailyMissionImage>();
 			if (DISp.missiondat.IsClear) {
-				int rects = SaveData.instance.LoadInt("DailyMissionReceive" + DISp.missiondat.missionID,0,false);
+				int receiveFlag = SaveData.instance.LoadInt("DailyMissionReceive" + DISp.missiondat.missionID,0,false);
 				// Receive flag 0 means not yet taken, which keeps a reward from being granted
 				// twice.
-				if (rects == 0) {
+				if (receiveFlag == 0) {
 					DISp.PushButtom ();
 				}
 			}
@@ -261,8 +261,8 @@ public class MissionPanelMaker: MonoBehaviour {
 		foreach (Transform child in gameObject.transform) {
 			WeeklyMissionImage WMIp = child.gameObject.GetComponent<WeeklyMissionImage>();
 			if (WMIp.missiondat.IsClear) {
-				int rects = SaveData.instance.LoadInt("WeeklyMissionReceive" + WMIp.missiondat.missionID,0,false);
-				if (rects == 0) {
+				int receiveFlag = SaveData.instance.LoadInt("WeeklyMissionReceive" + WMIp.missiondat.missionID,0,false);
+				if (receiveFlag == 0) {
 					WMIp.PushButtom ();
 				}
 			}

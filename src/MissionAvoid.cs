@@ -38,10 +38,10 @@ public class MissionAvoid : MonoBehaviour
 
     void Update()
     {
-        MissionConnectUpdate();
+        MissionAvoidUpdate();
     }
 
-    private void MissionConnectUpdate()
+    private void MissionAvoidUpdate()
     {
         //タイマーを使って一定時間が経過したら回避完了フラグON
         //回避完了フラグONで特定の時間プレイヤーを回避できれば成功

@@ -16,8 +16,8 @@ public class MissionColorCatch : MonoBehaviour
     private GameObject missionFGameObject;
     private MissionFactory missionFactoryCs;
 
-    private int CatCountA = 0;
-    private int CatCountB = 0;
+    private int NowCatCount = 0;
+    private int PrevCatCount = 0;
     private bool FirstFlag = true;
 
     public NekoColor nekoColor
@@ -38,24 +38,24 @@ public class MissionColorCatch : MonoBehaviour
 
     void Update()
     {
-        MissionConnectUpdate();
+        MissionColorCatchUpdate();
     }
 
-    private void MissionConnectUpdate()
+    private void MissionColorCatchUpdate()
     {
         // Cats caught since the last frame are counted from the change in NekoList length.
-        CatCountA = InGameManagerCs.NekoList.Count;//接続している猫の数の現在値
+        NowCatCount = InGameManagerCs.NekoList.Count;//接続している猫の数の現在値
         if (FirstFlag)
         {
             // On the first frame after activation, the baseline is set to the current count, so
             // cats already attached do not count.
-            CatCountB = InGameManagerCs.NekoList.Count;//毎フレームカウントされるのを防いでいる
+            PrevCatCount = InGameManagerCs.NekoList.Count;//毎フレームカウントされるのを防いでいる
             FirstFlag = false;
         }
         //数がミッション開始時より増えたら色捕獲カウントをする
-        if (CatCountA > CatCountB)
+        if (NowCatCount > PrevCatCount)
         {
-            int loopnum = CatCountA - CatCountB;
+            int loopnum = NowCatCount - PrevCatCount;
 
             // Counts the colours of entries 1 up to loopnum. This assumes new cats are placed at
             // the front of NekoList, after index 0.
@@ -73,7 +73,7 @@ public class MissionColorCatch : MonoBehaviour
                 }
             }
         }
-        CatCountB = CatCountA;//カウントされないようにする
+        PrevCatCount = NowCatCount;//カウントされないようにする
 
         if (CatCatchGoalNum <= CatCatchNum) //条件クリアで報酬処理と、達成状況クリア
         {

@@ -47,9 +47,9 @@ public class UsuallyMissionManager : MonoBehaviour {
 		if(GatyanekoNum >= 100){
 			GatyanekoNum %= 100;
 			// Requires a PresentData on this object. Its date is stamped with the current time.
-			PresentData daa = this.gameObject.GetComponent<PresentData>();
-			daa.presentDate = System.DateTime.Now;
-			PresentStock.instance.AddPresent(daa);
+			PresentData presentData = this.gameObject.GetComponent<PresentData>();
+			presentData.presentDate = System.DateTime.Now;
+			PresentStock.instance.AddPresent(presentData);
 
 			SaveData.instance.Set(UsuallyMissionSaveKey,GatyanekoNum);
 

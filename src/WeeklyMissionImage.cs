@@ -28,12 +28,12 @@ public class WeeklyMissionImage : MonoBehaviour {
 
 	public void Set(WeeklyMissionData dat){
 		Image reward = Reward.GetComponent<Image> ();
-		Text rew = Reward.transform.Find ("Text").gameObject.GetComponent<Text> ();
+		Text rewardText = Reward.transform.Find ("Text").gameObject.GetComponent<Text> ();
 
 		missiondat = dat;
 
 		int num = 0;
-		long nume = 0;
+		long achieve = 0;
 		// Reward sprite indices: 0 heart, 1 fish, 2 ticket.
 		switch (dat.difficulty) {
 				case Mission.DIFFICULTY.DIFFICULTY_EASY:
@@ -41,7 +41,7 @@ public class WeeklyMissionImage : MonoBehaviour {
 					// A cleared mission shows full progress; otherwise the category switch below
 					// fills the live counter.
 					if (dat.IsClear) {
-						nume = dat.requireEasy;
+						achieve = dat.requireEasy;
 					}
 
 					if (WeeklyMissionManager.instance.REWARD_EASY == Mission.REWARD_CATEGORY.REWARD_FISH) {
@@ -51,12 +51,12 @@ public class WeeklyMissionImage : MonoBehaviour {
 					}else if (WeeklyMissionManager.instance.REWARD_EASY == Mission.REWARD_CATEGORY.REWARD_TICKET) {
 						reward.sprite = PresentSprite [2];
 					}
-					rew.text = WeeklyMissionManager.instance.REWARD_EASY_NUM.ToString ();
+					rewardText.text = WeeklyMissionManager.instance.REWARD_EASY_NUM.ToString ();
 					break;
 				case Mission.DIFFICULTY.DIFFICULTY_NORMAL:
 					num = dat.requireNarmal;
 					if (dat.IsClear) {
-						nume = dat.requireNarmal;
+						achieve = dat.requireNarmal;
 					}
 
 					if (WeeklyMissionManager.instance.REWARD_NORMAL == Mission.REWARD_CATEGORY.REWARD_FISH) {
@@ -66,12 +66,12 @@ public class WeeklyMissionImage : MonoBehaviour {
 					}else if (WeeklyMissionManager.instance.REWARD_NORMAL == Mission.REWARD_CATEGORY.REWARD_TICKET) {
 						reward.sprite = PresentSprite [2];
 					}
-					rew.text = WeeklyMissionManager.instance.REWARD_NORMAL_NUM.ToString ();
+					rewardText.text = WeeklyMissionManager.instance.REWARD_NORMAL_NUM.ToString ();
 					break;
 				case Mission.DIFFICULTY.DIFFICULTY_DIFFICULT:
 					num = dat.requireDifficult;
 					if (dat.IsClear) {
-						nume = dat.requireDifficult;
+						achieve = dat.requireDifficult;
 					}
 					if (WeeklyMissionManager.instance.REWARD_DIFFICULT == Mission.REWARD_CATEGORY.REWARD_FISH) {
 						reward.sprite = PresentSprite [1];
@@ -80,7 +80,7 @@ public class WeeklyMissionImage : MonoBehaviour {
 					}else if (WeeklyMissionManager.instance.REWARD_DIFFICULT == Mission.REWARD_CATEGORY.REWARD_TICKET) {
 						reward.sprite = PresentSprite [2];
 					}
-					rew.text = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM.ToString ();
+					rewardText.text = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM.ToString ();
 					break;
 				}
 
@@ -88,31 +88,31 @@ public class WeeklyMissionImage : MonoBehaviour {
 				switch (dat.requireCategory) {
 				case Mission.REQUIRE_CATEGORY.MISSION_HEART_CONSUME:
 					if (!dat.IsClear) {
-						nume = WeeklyMissionManager.instance.weeklyHeart;
+						achieve = WeeklyMissionManager.instance.weeklyHeart;
 					}
 					titletext.text = "ハートを    " + num + "こ    消費しよう";
-					achievement.text = "達成度         " + nume + "/" + num;
+					achievement.text = "達成度         " + achieve + "/" + num;
 					break;
 				case Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO:
 					if (!dat.IsClear) {
-						nume = WeeklyMissionManager.instance.nekoGetNum;
+						achieve = WeeklyMissionManager.instance.nekoGetNum;
 					}
 					titletext.text = "ねこを    " + num + "ひき    つなげよう";
-					achievement.text = "達成度         " + nume + "/" + num;
+					achievement.text = "達成度         " + achieve + "/" + num;
 					break;
 				case Mission.REQUIRE_CATEGORY.MISSION_GET_FISH:
 					if (!dat.IsClear) {
-						nume = WeeklyMissionManager.instance.getFish;
+						achieve = WeeklyMissionManager.instance.getFish;
 					}
 					titletext.text = "おさかなを    " + num + "こ    あつめよう";
-					achievement.text = "達成度         " + nume + "/" + num;
+					achievement.text = "達成度         " + achieve + "/" + num;
 					break;
 				case Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE:
 					if (!dat.IsClear) {
-						nume = WeeklyMissionManager.instance.getScore;
+						achieve = WeeklyMissionManager.instance.getScore;
 					}
 					titletext.text = "スコアを    " + num + "点    あつめよう";
-					achievement.text = "達成度  " + nume + "/" + num;
+					achievement.text = "達成度  " + achieve + "/" + num;
 					break;
 				}
 		// After clearing, the button works only while the receive flag is 0; otherwise the already
@@ -120,8 +120,8 @@ public class WeeklyMissionImage : MonoBehaviour {
 		if (dat.IsClear) {
 			gameObject.GetComponent<Image>().sprite = ClearSprite [0];		//クリアしていたら
 
-			int rect = SaveData.instance.LoadInt("WeeklyMissionReceive" + missiondat.missionID,0,false);
-			if (rect == 0) {
+			int receiveFlag = SaveData.instance.LoadInt("WeeklyMissionReceive" + missiondat.missionID,0,false);
+			if (receiveFlag == 0) {
 				buttom.enabled = true;
 			} else {
 				getReward.SetActive (true);
@@ -134,65 +134,65 @@ public class WeeklyMissionImage : MonoBehaviour {
 	/// Sends the reward to the present box and marks it received so it cannot be claimed again.
 	/// </summary>
 	public void PushButtom(){
-		PresentData a = gameObject.GetComponent<PresentData> ();
+		PresentData presentData = gameObject.GetComponent<PresentData> ();
 		// Uses local device time as the present date.
-		a.presentDate = System.DateTime.Now;
+		presentData.presentDate = System.DateTime.Now;
 		switch (missiondat.difficulty) {
 		case Mission.DIFFICULTY.DIFFICULTY_EASY:
 			if (WeeklyMissionManager.instance.REWARD_EASY == Mission.REWARD_CATEGORY.REWARD_FISH) {
-				a.kind = PresentData.KIND.PRESENT_FISH;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_FISH;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_EASY == Mission.REWARD_CATEGORY.REWARD_HEART) {
-				a.kind = PresentData.KIND.PRESENT_HEART;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;	
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_HEART;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;	
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_EASY == Mission.REWARD_CATEGORY.REWARD_TICKET) {
-				a.kind = PresentData.KIND.PRESENT_NYANTIKE;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;	
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_NYANTIKE;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_EASY_NUM;	
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			break;
 		case Mission.DIFFICULTY.DIFFICULTY_NORMAL:
 			if (WeeklyMissionManager.instance.REWARD_NORMAL == Mission.REWARD_CATEGORY.REWARD_FISH) {
-				a.kind = PresentData.KIND.PRESENT_FISH;
-			a.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_FISH;
+			presentData.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_NORMAL == Mission.REWARD_CATEGORY.REWARD_HEART) {
-				a.kind = PresentData.KIND.PRESENT_HEART;
-			a.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_HEART;
+			presentData.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_NORMAL == Mission.REWARD_CATEGORY.REWARD_TICKET) {
-				a.kind = PresentData.KIND.PRESENT_NYANTIKE;
-			a.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
-			a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_NYANTIKE;
+			presentData.presentNum = WeeklyMissionManager.instance.REWARD_NORMAL_NUM;
+			presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			break;
 		case Mission.DIFFICULTY.DIFFICULTY_DIFFICULT:
 			if (WeeklyMissionManager.instance.REWARD_DIFFICULT == Mission.REWARD_CATEGORY.REWARD_FISH) {
-				a.kind = PresentData.KIND.PRESENT_FISH;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;	
-				a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_FISH;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;	
+				presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_DIFFICULT == Mission.REWARD_CATEGORY.REWARD_HEART) {
-				a.kind = PresentData.KIND.PRESENT_HEART;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;	
-				a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_HEART;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;	
+				presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			if (WeeklyMissionManager.instance.REWARD_DIFFICULT == Mission.REWARD_CATEGORY.REWARD_TICKET) {
-				a.kind = PresentData.KIND.PRESENT_NYANTIKE;
-				a.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;
-				a.elseReasonText = "ウィークリーミッション報酬";
+				presentData.kind = PresentData.KIND.PRESENT_NYANTIKE;
+				presentData.presentNum = WeeklyMissionManager.instance.REWARD_DIFFICULT_NUM;
+				presentData.elseReasonText = "ウィークリーミッション報酬";
 			}
 			break;
 		}
 		// Adding before setting the flag means a failure in AddPresent leaves the reward
 		// claimable.
-		PresentStock.instance.AddPresent (a);
+		PresentStock.instance.AddPresent (presentData);
 		buttom.enabled = false;
 		SaveData.instance.Set("WeeklyMissionReceive" + missiondat.missionID,1,false);
 		getReward.SetActive (true);

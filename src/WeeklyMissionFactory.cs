@@ -75,19 +75,19 @@ public class WeeklyMissionFactory : MonoBehaviour {
 		for(int i = 0;i < missionCount;i++){
 			int id = 		SaveData.instance.LoadInt("WeeklyMission:[" + i + "]MissonID",0,false);
 			int dif =		SaveData.instance.LoadInt("WeeklyMission:[" + i + "]Difficulty",0,false);
-			int IC =		SaveData.instance.LoadInt("WeeklyMission:[" + i + "]IsClear",0,false);
+			int isClear =		SaveData.instance.LoadInt("WeeklyMission:[" + i + "]IsClear",0,false);
 			// The saved ID indexes the array directly; a missing key loads 0 and reuses entry 0.
-			WeeklyMissionData di = WeeklyMissionData [id];
-			if (IC == 0) {
-				di.IsClear = false;
+			WeeklyMissionData mission = WeeklyMissionData [id];
+			if (isClear == 0) {
+				mission.IsClear = false;
 			} else {
-				di.IsClear = true;
+				mission.IsClear = true;
 			}
-			di.difficulty = (Mission.DIFFICULTY)dif;
+			mission.difficulty = (Mission.DIFFICULTY)dif;
 
 
-			di.missionID = id;
-			dat.Add(di);
+			mission.missionID = id;
+			dat.Add(mission);
 		}
 
 		return dat;

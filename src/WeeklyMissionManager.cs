@@ -240,16 +240,16 @@ public class WeeklyMissionManager : MonoBehaviour
             // Each category is compared against its weekly total: 0 cats, 1 fish, 2 score, 3 hearts
             // consumed. Example: a requirement of 50 with weeklyHeart at 50 clears.
             switch (missionCategory){
-                case 0: //ネコの獲得数
+                case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO: //ネコの獲得数
                     ClearFlag = comparingRequire <= nekoGetNum;
                     break;
-                case 1: //おさかなの獲得数
+                case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_FISH: //おさかなの獲得数
                     ClearFlag = comparingRequire <= getFish;
                     break;
-                case 2: //スコア
+                case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE: //スコア
                     ClearFlag = comparingRequire <= getScore;
                     break;
-                case 3: //生存距離
+                case (int)Mission.REQUIRE_CATEGORY.MISSION_HEART_CONSUME: //生存距離
                     Debug.Log("要求距離:" + comparingRequire + "m");
                     Debug.Log("累計距離:" + weeklyHeart + "m");
                     ClearFlag = (comparingRequire <= weeklyHeart) ? true : false;

@@ -46,7 +46,7 @@ public class ObstacleDestroy : MonoBehaviour
     void SetUp()
     {
         GameObject[] toyobj = GameObject.FindGameObjectsWithTag("Toy");
-        GameObject[] obstacleobstacle = GameObject.FindGameObjectsWithTag("Obstacle");
+        GameObject[] obstacleobj = GameObject.FindGameObjectsWithTag("Obstacle");
 
         for( int i = 0; i < toyobj.Length; i++ )
         {
@@ -72,14 +72,14 @@ public class ObstacleDestroy : MonoBehaviour
                     break;
             }
 
-            for( int j = 0; j < obstacleobstacle.Length; j++ )
+            for( int j = 0; j < obstacleobj.Length; j++ )
             {
                 //二つの物体の距離を求める
-                float dis = Vector2.Distance( toyobj[i].transform.position, obstacleobstacle[j].transform.position );
+                float dis = Vector2.Distance( toyobj[i].transform.position, obstacleobj[j].transform.position );
                 //距離がおもちゃの大きさで決まる範囲内のとき、障害物を破棄する
                 if( dis < DestroySize )
                 {
-                    Destroy( obstacleobstacle[j] );
+                    Destroy( obstacleobj[j] );
                 }
             }
 

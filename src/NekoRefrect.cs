@@ -43,13 +43,13 @@ public class NekoRefrect : MonoBehaviour
         if (this.nekoDataCs.nekoState == NekoData.NekoState.NEKOSTATE_CIRCLING)
         {
             //ねこの反射角処理
-            Vector2 strage = Vector2.Reflect(this.lastVelocity, coll.contacts[0].normal);
+            Vector2 reflected = Vector2.Reflect(this.lastVelocity, coll.contacts[0].normal);
             // Each axis gets a factor of ±1 so that the new direction takes the sign of the
             // reflected velocity. For example, reflected x < 0 with direction.x 2 gives factor -1,
             // so x becomes -2. A zero component counts as positive.
             Vector2 nekodirection = new Vector2(0, 0);
             //x方向への挙動を調整する
-            if (strage.x < 0.0f)
+            if (reflected.x < 0.0f)
             {
                 if (this.NekoMotionCS.direction.x > 0.0f)
                 {
@@ -72,7 +72,7 @@ public class NekoRefrect : MonoBehaviour
                 }
             }
             //y方向への挙動の調整
-            if (strage.y < 0.0f)
+            if (reflected.y < 0.0f)
             {
                 if (this.NekoMotionCS.direction.y > 0.0f)
                 {

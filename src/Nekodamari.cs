@@ -136,19 +136,18 @@ public class Nekodamari : MonoBehaviour
         {
             return;
         }
-        Transform childObj = this.gameObject.transform;
 
         // Each child is only a position marker: a pooled cat is placed there and the marker
         // destroyed.
-        foreach (Transform fooObj in childObj)
+        foreach (Transform child in this.gameObject.transform)
 		{
 			// 野良ネコをPool or 作成
 			GameObject returnObject = nekoFactoryCs.ReturnGameObject();
 			NekoAnimator nekoAnimatorCs = returnObject.transform.Find("NekoAnimator").gameObject.GetComponent<NekoAnimator>();
 
-            NekoForm(returnObject, nekoAnimatorCs, fooObj.position.x, fooObj.position.y, id);
+            NekoForm(returnObject, nekoAnimatorCs, child.position.x, child.position.y, id);
 
-            Destroy(fooObj.gameObject);
+            Destroy(child.gameObject);
             list.Add(returnObject);
         }
     }

@@ -118,11 +118,11 @@ public class ResultNekoFactory : MonoBehaviour{
 
     private void Generation(int i)
     {
-        var enemyObj = ResultNekoObjList[i];
+        var nekoObj = ResultNekoObjList[i];
 
-        enemyObj.SetActive(true);
+        nekoObj.SetActive(true);
         // Each index starts 1.5 further left: cat 0 at (-7, 2.5), cat 4 at (-13, 2.5).
-        enemyObj.transform.position = new Vector3(startPosX - nekoInterval * i, startPosY, 0);
+        nekoObj.transform.position = new Vector3(startPosX - nekoInterval * i, startPosY, 0);
 
         motion = ResultNekoMotionList[i];
         motion.NekoNum = i;
@@ -130,10 +130,10 @@ public class ResultNekoFactory : MonoBehaviour{
 
         nekoAnimatorDataCs = NekoDataManager.instance.GetNekoAnimeData(ResultNekoList[i]);
 
-        MainSpriteRenderer = enemyObj.GetComponent<SpriteRenderer>();
+        MainSpriteRenderer = nekoObj.GetComponent<SpriteRenderer>();
         MainSpriteRenderer.sprite = nekoAnimatorDataCs.spriteEnum;
 
-        animator = enemyObj.GetComponent<Animator>();
+        animator = nekoObj.GetComponent<Animator>();
         animator.runtimeAnimatorController = nekoAnimatorDataCs.animatorControllerEnum;
     }
 }

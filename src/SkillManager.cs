@@ -210,28 +210,28 @@ public class SkillManager : MonoBehaviour {
 	public void SetItemSkill(){
 		for (int i = 0; i < PlayerDataManager.instance.readyButtomList.Count; i++) {
 			READYBUTTOM.ITEMID itemID = PlayerDataManager.instance.readyButtomList [i];
-			var Index = PlayerDataManager.instance.readyButtomDic [itemID];
+			var value = PlayerDataManager.instance.readyButtomDic [itemID];
 			switch(itemID){
 			case READYBUTTOM.ITEMID.SPEED_UP:
-				speedUpValue += Index;
+				speedUpValue += value;
 				break;
 			case READYBUTTOM.ITEMID.STAMINA_UP:
-				staminaUpValue += Index;
+				staminaUpValue += value;
 				break;
 			case READYBUTTOM.ITEMID.CHARISMA_UP:
-				charismaUpValue += Index;
+				charismaUpValue += value;
 				break;
 			case READYBUTTOM.ITEMID.FISH_UP:
-				fishUpValue += Index;
+				fishUpValue += value;
 				break;
 			case READYBUTTOM.ITEMID.GURD_UP:
-				guardNumValue += Index;
+				guardNumValue += value;
 				break;
 			case READYBUTTOM.ITEMID.MATATABI_UP:
-				matatabiValue += Index;
+				matatabiValue += value;
 				break;
 			case READYBUTTOM.ITEMID.TIME_UP:
-				timeUpValue += Index;
+				timeUpValue += value;
 				break;
 			}
 		}
@@ -473,8 +473,7 @@ public class SkillManager : MonoBehaviour {
 	/// </summary>
 	public NekoSkill GetNekoSkill(NekoData.NekoId id){
 		NekoData nekoData = NekoDataManager.instance.GetNekoData (id);
-		NekoSkill nekoskill = nekoData.GetComponent<NekoSkill> ();
-		return nekoskill;
+		return nekoData.GetComponent<NekoSkill> ();
 	}
 
 	/// <summary>

@@ -71,8 +71,7 @@ public class NowSkillPanel : MonoBehaviour
 
     public void SetParameter()
     {
-        string tempName = nekoData.nekoName;
-        nekoName.GetComponent<Text>().text = tempName;
+        nekoName.GetComponent<Text>().text = nekoData.nekoName;
 
         //小数点以下1桁まで表示にしたので
         float tempSpeed = nekoData.getSpeed() * SkillManager.instance.SpeedUpValue;

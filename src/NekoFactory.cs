@@ -461,14 +461,14 @@ public class NekoFactory : MonoBehaviour
             for (int i = 0; i < inGameManagerCs.StrayNekoList.Count; i++)
             {
                 var obj = inGameManagerCs.StrayNekoList[i];
-                var active = obj.GetComponent<NekoMotion>();
+                var motion = obj.GetComponent<NekoMotion>();
 
                 //待機フラグオフのオブジェクトを検知するまでループ
-                if (!active.activeNeko)
+                if (!motion.activeNeko)
                 {
                     // Marked active before NekoForm so the same pooled object is not handed out
                     // twice.
-                    active.activeNeko = true;
+                    motion.activeNeko = true;
 
                     var anime = obj.transform.Find("NekoAnimator").gameObject.GetComponent<NekoAnimator>();
 
@@ -491,12 +491,12 @@ public class NekoFactory : MonoBehaviour
         for (int i = 0; i < inGameManagerCs.StrayNekoList.Count; i++)
         {
             gameObject = inGameManagerCs.StrayNekoList[i];
-            var active = gameObject.GetComponent<NekoMotion>();
+            var motion = gameObject.GetComponent<NekoMotion>();
 
             //待機フラグオフのオブジェクトを検知するまでループ
-            if (!active.activeNeko)
+            if (!motion.activeNeko)
             {
-                active.activeNeko = true;
+                motion.activeNeko = true;
                 return gameObject;
             }
         }
@@ -555,9 +555,8 @@ public class NekoFactory : MonoBehaviour
         if (rareNeko == null) return;
         for (int i = 0; i < rareNeko.Count; i++)
         {
-            var num = rareNeko[i];
             // 希少を抽選して生成
-            RareGeneration(num);
+            RareGeneration(rareNeko[i]);
         }
     }
 
@@ -578,12 +577,12 @@ public class NekoFactory : MonoBehaviour
         for (int i = 0; i < inGameManagerCs.StrayNekoList.Count; i++)
         {
             var obj = inGameManagerCs.StrayNekoList[i];
-            var active = obj.GetComponent<NekoMotion>();
+            var motion = obj.GetComponent<NekoMotion>();
 
             //待機フラグオフのオブジェクトを検知するまでループ
-            if (!active.activeNeko)
+            if (!motion.activeNeko)
             {
-                active.activeNeko = true;
+                motion.activeNeko = true;
 
                 var anime = obj.transform.Find("NekoAnimator").gameObject.GetComponent<NekoAnimator>();
 

@@ -18,7 +18,7 @@ public class NekoMotion : MonoBehaviour
     /// </summary>
     [HideInInspector] public Rigidbody2D rigidbody2DCs;
     private NekoMotion PlayerNekoMotionCs;
-    private SpriteRenderer db;
+    private SpriteRenderer spriteRendererCs;
     private JoyPad _stick;
 
     //個体保存
@@ -186,7 +186,7 @@ public class NekoMotion : MonoBehaviour
         PlayerNekoObj = GameObject.Find("PlayerNeko");
         //ゲームマネージャー
         inGameManagerCs = GameObject.Find("InGameManager").GetComponent<InGameManager>();
-        db = gameObject.transform.Find("NekoAnimator").gameObject.GetComponent<SpriteRenderer>();
+        spriteRendererCs = gameObject.transform.Find("NekoAnimator").gameObject.GetComponent<SpriteRenderer>();
 
 
         //デバック用

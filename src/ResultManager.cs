@@ -533,7 +533,7 @@ public class ResultManager : MonoBehaviour{
 		
 		int rankCount = lastCatNum/5;//取得猫数で、獲得称号が交換(今は小数点は切り捨て)
 		if(rankCount > (int)RESULTTITLE.RESULTTITLE_MAX-1){ // 最高ランクを出力
-			rankCount = 49;   
+			rankCount = (int)RESULTTITLE.RESULTTITLE_MAX-1;   
 		}
 
 		// Only a higher rank than the saved one overwrites HighScoreRankKey.

@@ -89,7 +89,7 @@ public class MainNekoMotion : MonoBehaviour
     public bool ObstacleHitflag;
 
 	// ときめき状態のチェック用
-	private SpriteRenderer db;
+	private SpriteRenderer spriteRendererCs;
 
     private IEnumerator loop;
 
@@ -114,7 +114,7 @@ public class MainNekoMotion : MonoBehaviour
         }
 
 		// ときめき状態のチェック用
-		db = gameObject.transform.Find("NekoAnimator").gameObject.GetComponent<SpriteRenderer>();
+		spriteRendererCs = gameObject.transform.Find("NekoAnimator").gameObject.GetComponent<SpriteRenderer>();
     }
 
     // Start is called before the first frame update
@@ -417,7 +417,7 @@ public class MainNekoMotion : MonoBehaviour
         float nearAngle = ConvertAngleToNear(angle, targetAngle);
 
         //　狙ってるところに向かって回転
-        float newTarget = Follow(angle, nearAngle, 0.05235988f * Time.deltaTime);
+        float newTarget = Follow(angle, nearAngle, 3 * Mathf.Deg2Rad * Time.deltaTime);
 
         // 反射処理
         if(ObstacleHitflag)
@@ -429,7 +429,7 @@ public class MainNekoMotion : MonoBehaviour
         }
         else
         {
-            // The turn rate of 0.05235988 rad is 3° per second.
+            // The turn rate is 3° per second.
             direction = new Vector2(Mathf.Cos(newTarget), Mathf.Sin(newTarget)).normalized;
         }
         
@@ -548,11 +548,11 @@ public class MainNekoMotion : MonoBehaviour
         {
             // With the flag set, the turn is GetawayAngleSpeed degrees per frame, not per second.
             // The away-from-player aim is refreshed every GetawayTimeLimit seconds.
-            newTarget = Follow(angle, nearAngle, 0.017453292f * GetawayAngleSpeed);
+            newTarget = Follow(angle, nearAngle, Mathf.Deg2Rad * GetawayAngleSpeed);
         }
         else
         {
-            newTarget = Follow(angle, nearAngle, 0.017453292f * GetawayAngleSpeed * Time.deltaTime );
+            newTarget = Follow(angle, nearAngle, Mathf.Deg2Rad * GetawayAngleSpeed * Time.deltaTime );
         }
 
         direction = new Vector2(Mathf.Cos(newTarget), Mathf.Sin(newTarget)).normalized;
@@ -644,12 +644,12 @@ public class MainNekoMotion : MonoBehaviour
             {
                 PlungingAngleSpeed = 0;
             }
-            newTarget = Follow(angle, nearAngle, 0.017453292f * PlungingAngleSpeed);
+            newTarget = Follow(angle, nearAngle, Mathf.Deg2Rad * PlungingAngleSpeed);
         }
         else
         {
             PlungingAngleSpeed = 10;
-            newTarget = Follow(angle, nearAngle, 0.017453292f * PlungingAngleSpeed * Time.deltaTime );
+            newTarget = Follow(angle, nearAngle, Mathf.Deg2Rad * PlungingAngleSpeed * Time.deltaTime );
         }
 
         direction = new Vector2(Mathf.Cos(newTarget), Mathf.Sin(newTarget)).normalized;

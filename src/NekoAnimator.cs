@@ -13,10 +13,10 @@ public class NekoAnimator : MonoBehaviour
     NekoAnimatorData nekoAnimatorDataCs;
 
     /// <summary>
-    /// rarity true selects the normal animation data and false selects the rare data. Needs a
+    /// isNormal true selects the normal animation data and false selects the rare data. Needs a
     /// "NekoAnimator" child and the scene object "NekoFactory".
     /// </summary>
-    public void AnimatorUpdate(GameObject gameObject, NekoData nekoDataCs , bool rarity)
+    public void AnimatorUpdate(GameObject gameObject, NekoData nekoDataCs , bool isNormal)
     {
         // コンポーネント取得
         spriteRenderer = gameObject.transform.Find("NekoAnimator").gameObject.GetComponent<SpriteRenderer>();
@@ -26,7 +26,7 @@ public class NekoAnimator : MonoBehaviour
         NekoFactory nekoFactoryCs = GameObject.Find("NekoFactory").GetComponent<NekoFactory>();
 
         // ノーマルネコかレアネコかに応じてアニメ情報を変える
-        if(rarity)
+        if(isNormal)
         {
             // Neko情報を参照して更新
             nekoAnimatorDataCs = nekoFactoryCs.GetNormalNekoAnimeData(nekoDataCs.nekoId);

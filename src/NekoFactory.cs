@@ -616,7 +616,7 @@ public class NekoFactory : MonoBehaviour
 
     //--------------------------------------------------------
     // ニャンコ生成
-    private void NekoForm(GameObject gameObject, NekoAnimator nekoAnimatorCs, float posX, float posY, bool rarity, NekoData.NekoId id)
+    private void NekoForm(GameObject gameObject, NekoAnimator nekoAnimatorCs, float posX, float posY, bool isNormal, NekoData.NekoId id)
     {
         var activNekoDataCs = gameObject.GetComponent<NekoData>();
         NekoData randomDataCs = null;
@@ -624,7 +624,7 @@ public class NekoFactory : MonoBehaviour
 
         gameObject.transform.position = new Vector3(posX, posY, 0.0f);
 
-        if (rarity)
+        if (isNormal)
         {
             // Random.Range with int arguments excludes the upper bound, so any index is valid. An
             // empty normalNeko list throws here.
@@ -640,7 +640,7 @@ public class NekoFactory : MonoBehaviour
 
         activNekoDataCs.SetStrayNekoData(activNekoDataCs, randomDataCs);
 
-        if (rarity)
+        if (isNormal)
         {
             // Common cats roll a behaviour from their personality table. During fever every common
             // cat plunges regardless of the roll. Rare cats keep the state SetStrayNekoData gives
@@ -654,7 +654,7 @@ public class NekoFactory : MonoBehaviour
         }
 
         //ニャンコアニメ更新
-        nekoAnimatorCs.AnimatorUpdate(gameObject, activNekoDataCs, rarity);
+        nekoAnimatorCs.AnimatorUpdate(gameObject, activNekoDataCs, isNormal);
 
         // Every spawned cat, common or rare, joins this list.
         inGameManagerCs.StrayNekoActiveList.Add(gameObject);

@@ -247,22 +247,22 @@ public class DailyMissonManager : MonoBehaviour {
 			switch (category) {
 			// Category values are cast to int: 0 is cats, 1 is fish, 2 is score, 3 is hearts consumed.
 			// The cat log lines say metres, but they compare the cat total.
-			case 0:
+			case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO:
 				Debug.Log ("要求距離:" + require + "m");
 				Debug.Log ("累計距離:" + nekoGetNum + "m");
 				isClear = require <= nekoGetNum;
 				break;
-			case 1:
+			case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_FISH:
 				Debug.Log ("要求おさかな:" + require + "個");
 				Debug.Log ("累計おさかな:" + getFish + "個");
 				isClear = require <= getFish;
 				break;
-			case 2:
+			case (int)Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE:
 				Debug.Log ("要求スコア:" + require + "点");
 				Debug.Log ("累計スコア:" + getScore + "点");
 				isClear = require <= getScore;
 				break;
-			case 3:
+			case (int)Mission.REQUIRE_CATEGORY.MISSION_HEART_CONSUME:
 				isClear = require <= dailyHeart;
 				break;
 			case -1:

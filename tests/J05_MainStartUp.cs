@@ -49,7 +49,7 @@ public class J05_MainStartUp : TestWorld
 		Assert.Equal(4, SaveData.instance.LoadInt("MovieAddKey"));
 		Assert.Equal(missions, DailyMissonManager.instance.todayMissionData.Select(m => m.missionID));
 		Assert.Equal("LoginNewsPanel(Clone)", Get<Transform>("MiddlePanelMaker").GetChild(0).name);
-		Assert.Equal(1, SaveData.instance.LoadInt("LoginNewsKey"));
+		Assert.Equal((int)LoginNewsCheck.SHOW_NOW, SaveData.instance.LoadInt("LoginNewsKey"));
 	}
 
 	[Fact]
